@@ -4,8 +4,6 @@ using System.IO;
 using System.Text;
 using IxdeNia.Helpers.Context;
 using IxdeNia.Models;
-using TS.Base;
-using System.Net.Http;
 using Newtonsoft.Json;
 using System.Linq;
  
@@ -13,6 +11,14 @@ namespace IxdeNia.Services
 {
     public class BuyProductcComboServer
     {
+        /// <summary>
+        /// 下单失败原因
+        /// </summary>
+        public enum ProperEnum
+        {
+            CodeIsIncorrect
+        }
+
         private readonly string address;
         private Dictionary<string, string> _paramenter;
         public static ShoppingCart _shoppingCart = new ShoppingCart();

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using TS.Base;
 using IxdeNia.Helpers.Context;
 
 namespace IxdeNia.Services

@@ -5,14 +5,9 @@ namespace IxdeNia.ViewModels
     using System.Threading;
     using System.Threading.Tasks;
     using System.Windows;
-    using System.Windows.Forms;
-    using TS.Base;
     using IxdeNia.Helpers;
     using IxdeNia.Helpers.Context;
     using IxdeNia.Models;
-    using IxdeNia.Services;
-    using IxdeNia.Views.UserControl;
-    using IxdeNia.Views.Windows;
 
     /// <summary>
     /// 激活和订单详情ViewModel
@@ -25,6 +20,13 @@ namespace IxdeNia.ViewModels
         /// </summary>
         private Thread activationThread;
         public double _titleHeight => TSResourceResetHelper.TitleHeight;
+        /// <summary>
+        /// 以已支付订单初始化订单详情并自动激活
+        /// </summary>
+        public ActivationAndOrderDetailViewModel(OrderInformation order)
+        {
+            InitOrderDetail(order);
+        }
         /// <summary>
         /// 当前界面类型
         /// </summary>

@@ -1,7 +1,5 @@
-using Microsoft.Win32;
 using IxdeNia.Helpers;
 using IxdeNia.Helpers.Context;
-using IxdeNia.Helpers.SaveHelper;
 using System;
 using System.Windows;
 using System.Collections.Generic;
@@ -9,7 +7,6 @@ using System.Linq;
 using IxdeNia.Services;
 using IxdeNia.Models;
 using System.Diagnostics;
-using Newtonsoft.Json.Linq;
 using System.Timers;
 using System.Threading.Tasks;
 
@@ -645,7 +642,7 @@ namespace IxdeNia.ViewModels
                         }
 
                         //支付成功
-                        if (status == "USER_PAY_SUCCESS" && PayYesOrderDetailSever.OrderInformation != null)
+                        if (status == "200" && PayYesOrderDetailSever.OrderInformation != null)
                         {
                             if (AidedBase.LogProt != null)
                             {

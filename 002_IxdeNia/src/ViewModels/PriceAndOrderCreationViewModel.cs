@@ -4,16 +4,13 @@ using System.Windows;
 using IxdeNia.Helpers;
 using IxdeNia.Helpers.Context;
 using IxdeNia.Models;
-using TS.Base;
 using System.Windows.Controls;
 using System.Threading;
 using System.Timers;
 using System.Threading.Tasks;
-using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using System.Text.RegularExpressions;
 using IxdeNia.Services;
-using IxdeNia.Views;
 using IxdeNia.Helpers.Context.Help;
 
 namespace IxdeNia.ViewModels
@@ -707,6 +704,32 @@ namespace IxdeNia.ViewModels
             }
         }
 
+        /// <summary>
+        /// 构造函数：数据、命令参数初始化并从后台获取产品套餐
+        /// </summary>
+        public PriceAndOrderCreationViewModel()
+        {
+            _productPageNum = new ThreadSafeCollection<int>();
+            _getProductCombos = new ThreadSafeCollection<Combo>();
+            //每个套餐占用的宽度（像素），换页时按套餐数移动
+            _marginNumber = 270;
+            _currentPage = 1;
+            _isAcceptTerms = AidedBase.AcceptTerms;
+            _isComboCheckedType = AidedBase.ComboIsCheckedType;
+            _isPhoneTrue = true;
+            _isVerifyCodeSuccess = true;
+            _listPageBtnIsEnabled = true;
+            _isEnabledVerifyCode = true;
+            _isSubmitBtnIsEnabled = true;
+            //恢复上次提交的手机号和折扣码
+            _userPhoneStr = AidedBase.OldPhone ?? "";
+            _discountCode = AidedBase.OldDiscount ?? "";
+            _phoneVerifyCode = "";
+            _phoneErrorMes = "";
+            _verifyCodeErrorMes = "";
+            _submitErrorMes = "";
+            InitProduct();
+        }
 
         #region(命令)
         /// <summary>

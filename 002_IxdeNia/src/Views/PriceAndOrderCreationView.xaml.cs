@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
 using IxdeNia.Helpers;
+using IxdeNia.ViewModels;
 
 namespace IxdeNia.Views
 {
@@ -56,6 +57,16 @@ namespace IxdeNia.Views
         }
 
         /// <summary>
+        /// 关闭后移出宿主横幅，下次打开（如支付页“重新选择商品”）时横幅可再次放入新窗口
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void PriceAndOrderCreation_Closed(object sender, System.EventArgs e)
+        {
+            contentPresenter.Content = null;
+        }
+
+        /// <summary>
         /// 左键点击后可拖拽窗口
         /// </summary>
         /// <param name="sender"></param>
@@ -64,6 +75,38 @@ namespace IxdeNia.Views
         {
             // 拖动窗口
             DragMove();
+        }
+
+        /// <summary>
+        /// 手机号输入框失去焦点时交给视图模型验证
+        /// </summary>
+        private void PhoneBox_LostFocus(object sender, RoutedEventArgs e)
+        {
+            (DataContext as PriceAndOrderCreationViewModel)?.PhoneBoxLostFocus.Execute(null);
+        }
+
+        /// <summary>
+        /// 验证码输入框失去焦点时交给视图模型验证
+        /// </summary>
+        private void VerifyCodeBox_LostFocus(object sender, RoutedEventArgs e)
+        {
+            (DataContext as PriceAndOrderCreationViewModel)?.VerifyCodeBoxLostFocus.Execute(null);
+        }
+
+        /// <summary>
+        /// 折扣码输入框获得焦点时隐藏提交错误提示
+        /// </summary>
+        private void DiscountBox_GotFocus(object sender, RoutedEventArgs e)
+        {
+            (DataContext as PriceAndOrderCreationViewModel)?.DiscountCodeBoxGotFocus.Execute(null);
+        }
+
+        /// <summary>
+        /// 折扣码输入框失去焦点时交给视图模型验证
+        /// </summary>
+        private void DiscountBox_LostFocus(object sender, RoutedEventArgs e)
+        {
+            (DataContext as PriceAndOrderCreationViewModel)?.DiscountCodeBoxLostFocus.Execute(null);
         }
     }
 }

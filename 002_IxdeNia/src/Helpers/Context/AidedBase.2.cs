@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows;
 using System.Linq;
 using System.Management;
-using System.Security;
 using System.Windows.Media;
 using System.Collections.Generic;
 
@@ -12,12 +11,11 @@ namespace IxdeNia.Helpers.Context
     using TS.Base;
     using Newtonsoft.Json;
     using IxdeNia.Services;
-    using IxdeNia.Views.UserControlView;
 
     /// <summary>
     /// 资源默认数据
     /// </summary>
-    internal class AidedBase
+    public partial class AidedBase
     {
         #region 嵌入页面数据
 
@@ -36,29 +34,8 @@ namespace IxdeNia.Helpers.Context
         /// </summary>
         public static bool AcceptTerms { get; set; } = true;
 
-        /// <summary>
-        /// 网络验证码标识
-        /// </summary>
-        public static bool ApiIsTest { get; set; } = false;
-
-        /// <summary>
-        /// 是否验证了验证码
-        /// </summary>
-        public static bool IsClickVerifyCode { get; set; }
-
-        /// <summary>
-        /// 旧电话号码
-        /// </summary>
-        public static string OldPhone { get; set; }
-
-        /// <summary>
-        /// 旧优惠码
-        /// </summary>
-        public static string OldDiscount { get; set; }
-
         #endregion
 
-        internal static ILogBase LogProt { get; set; }
         internal static IGABase GABasePort { get; set; }
         internal static IRegisters RegistersPort { get; set; }
         /// <summary>
@@ -207,11 +184,6 @@ namespace IxdeNia.Helpers.Context
         {
             return PurchaseApi.HttpUrlCommon + url;
         }
-
-        /// <summary>
-        /// Http的信息
-        /// </summary>
-        public static string HttpComboGA { get; set; }
 
         /// <summary>
         /// 读取对象某个关键字 Key

@@ -1,20 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Management;
-using System.Security.Cryptography;
-using System.Windows;
 using TS.Base;
 using System.Windows.Threading;
-using Newtonsoft.Json.Linq;
-using System.Collections.Concurrent;
 using IxdeNia.Models;
-using System.Windows.Controls;
-using System.Drawing.Imaging;
-using IxdeNia.Views;
-using IxdeNia.Helpers;
-using System.Net.Http;
-using System.Net.Http.Headers;
 namespace IxdeNia.Helpers.Context
 {
     /// <summary>
@@ -22,7 +11,7 @@ namespace IxdeNia.Helpers.Context
     /// IsClickVerifyCode, OldPhone and OldDiscount outlive any single window instance, so each new
     /// dialog sees what the previous one left.
     /// </summary>
-    public class AidedBase
+    public partial class AidedBase
     {
         /// <summary>
         /// 日志对象初始化
@@ -130,11 +119,6 @@ namespace IxdeNia.Helpers.Context
         /// 产品购买ID
         /// </summary>
         public static string ProductComboId { get; set; }
-
-        /// <summary>
-        /// 获取区号所需要的ip2region算法调用对象
-        /// </summary>
-        public static ip2region.DbSearcher search { get; set; }
 
         /// <summary>
         /// 是否点击获取验证码

@@ -1,10 +1,6 @@
 using IxdeNia.Helpers;
 using IxdeNia.Helpers.Context;
 
-using ts_base;
-
-using static IxdeNia.Helpers.Utils.Utils;
-
 namespace IxdeNia.ViewModels.LinkText
 {
     /// <summary>

@@ -1,8 +1,6 @@
 namespace IxdeNia.ViewModels.LinkText
 {
     using IxdeNia.Helpers.Context;
-    using ts_base;
-    using static IxdeNia.Helpers.Utils.Utils;
     using IxdeNia.Helpers;
     public class WinUserProtocolTextModel : IxdeNia.Helpers.Context.ContextBase
     {

@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using IxdeNia.ViewModels.LinkText;
 
 namespace IxdeNia.Views.LinkText
 {
@@ -13,6 +14,8 @@ namespace IxdeNia.Views.LinkText
             TSPurChase.GetTsLicense();
             // The basic license is requested before the controls are built, on every construction.
             InitializeComponent();
+            // 链接命令（意见反馈、网页购买）由本控件自己的视图模型提供
+            this.DataContext = new WinButtomLinkTextModel();
         }
     }
 }

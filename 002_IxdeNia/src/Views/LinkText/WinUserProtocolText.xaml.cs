@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using IxdeNia.ViewModels.LinkText;
 
 namespace IxdeNia.Views.LinkText
 {
@@ -13,9 +14,9 @@ namespace IxdeNia.Views.LinkText
             TSPurChase.GetTsLicense();
             // The basic license is requested before the controls are built.
             InitializeComponent();
-            // Set after InitializeComponent, so bindings resolve against a fresh RecordViewModel
+            // Set after InitializeComponent, so bindings resolve against a fresh WinUserProtocolTextModel
             // for each instance.
-            this.DataContext = new RecordViewModel();
+            this.DataContext = new WinUserProtocolTextModel();
         }
     }
 }
