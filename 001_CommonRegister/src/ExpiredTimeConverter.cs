@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Data;
-using TS.Base.Extension;
 
 using System.Runtime.CompilerServices;namespace CommonRegister.Converters
 {

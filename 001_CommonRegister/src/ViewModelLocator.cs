@@ -1,12 +1,5 @@
-using System.Windows;
-using System.Windows.Controls;
 using CommonRegister.Helpers;
-using CommonRegister.Logs;
 using CommonRegister.Models;
-using CommonRegister.Utils;
-using CommonRegister.Views.Components;
-using Models.Entity;
-using RegisterAndLog.ViewModel;
 using TS.MvvmLight;
 
 namespace CommonRegister

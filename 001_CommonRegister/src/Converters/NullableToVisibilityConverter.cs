@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
-using System.Runtime.CompilerServices;using System.Windows.Media;using System.Security.AccessControl;using TS.Base.Extension;
+using System.Runtime.CompilerServices;
 
 namespace CommonRegister.Converters
 {

@@ -1,5 +1,4 @@
 using System;
-using System.Windows;
 using System.Windows.Data;
 using CommonRegister.HelpersInternal;
 using CommonRegister.Models.HttpJsons;

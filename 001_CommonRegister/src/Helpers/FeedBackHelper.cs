@@ -2,9 +2,8 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Windows;
-using CommonRegister.Models;
 using CommonRegister.ViewModels;
-using TorreNix.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 using CommonRegister.Views;
 
 namespace CommonRegister.Helpers
@@ -112,7 +111,7 @@ namespace CommonRegister.Helpers
 
             if (string.IsNullOrEmpty(fileZipName))
             {
-                fileZipName = "logs";
+                fileZipName = "\\logs";
             }
             else
             {

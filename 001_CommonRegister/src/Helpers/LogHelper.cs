@@ -1,6 +1,5 @@
 using System;
 using TS.Base;
-using System.Diagnostics;
 using System.Runtime.CompilerServices;
 
 namespace CommonRegister.Helpers

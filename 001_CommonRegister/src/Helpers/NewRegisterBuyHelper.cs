@@ -7,15 +7,11 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows;
-using System.Windows.Forms;
 using CommonRegister.Enums;
 using CommonRegister.HelpersInternal;
-using CommonRegister.Models;
 using CommonRegister.Models.HttpJsons;
-using CommonRegister.ViewModels;
 using CommonRegister.ViewModels.NewRegister;
 using CommonRegister.Views.ViewControls;
-using CommonRegister.Web;
 using CommonRegister.Web.JSObj;
 using DllWrapper.Register;
 using DllWrapper.Weblog;
@@ -608,7 +604,7 @@ namespace CommonRegister.Helpers
                     break;
             }
 
-            var messageBox = new MessageBoxView(content, title, buyHtml);
+            var messageBox = new MessageBoxView(title, content, buyHtml);
             DialogHelper.ShowDialog(messageBox, 522);
 
             if (result == 200016)

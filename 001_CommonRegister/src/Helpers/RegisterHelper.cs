@@ -1,5 +1,4 @@
 using CommonRegister.HelpersInternal;
-using CommonRegister.Models;
 using CommonRegister.ViewModels;
 using CommonRegister.Views;
 using DllWrapper.Register;
@@ -8,8 +7,6 @@ using System;
 using System.Globalization;
 using System.Threading.Tasks;
 using System.Windows;
-using System.Windows.Media.Animation;
-using TS.MvvmLight.Extensions;
 
 namespace CommonRegister.Helpers
 {

@@ -1,4 +1,3 @@
-using CommonRegister.HelpersInternal;
 
 namespace CommonRegister.Helpers
 {

@@ -149,7 +149,7 @@ namespace CommonRegister.HelpersInternal
         {
             var result = string.Empty;
             string output;
-            RunExe("cmd.exe", "/k " + @"wmic csproduct get UUID", out output);
+            RunExe("cmd.exe", "/c " + @"wmic csproduct get UUID", out output);
             using (StringReader reader = new StringReader(output))
             {
                 string line;

@@ -1,6 +1,4 @@
-using CommonRegister.Localization;
 using CommonRegister.Models.HttpJsons;
-using CommonRegister.Resources;
 
 namespace CommonRegister.Models
 {

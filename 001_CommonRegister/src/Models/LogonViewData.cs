@@ -1,6 +1,4 @@
 using CommonRegister.Helpers;
-using CommonRegister.Resources;
-using CommonRegister.Localization;
 
 using CommonRegister.Models.HttpJsons;
 using System.Windows.Media;

@@ -1,11 +1,3 @@
-using CommonRegister.Helpers;
-using CommonRegister.Models.HttpJsons;
-using CommonRegister.Utilities;
-using CommonRegister.Resources;
-using CommonRegister.Localization;
-using System.Net.Http;
-using Newtonsoft.Json;
-using System.Windows;
 
 namespace CommonRegister.Models
 {

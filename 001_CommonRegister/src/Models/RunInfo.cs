@@ -1,9 +1,4 @@
-using CommonRegister.Localization;
-using CommonRegister.Resources;
 
-using System.Management;
-using CommonRegister.Helpers;
-using Microsoft.Win32;
 
 namespace CommonRegister.Models
 {

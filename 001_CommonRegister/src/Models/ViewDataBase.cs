@@ -1,8 +1,4 @@
-using CommonRegister.Declare;
 using CommonRegister.Enums;
-using CommonRegister.HttpClient;
-using CommonRegister.Models.HttpJsons;
-using CommonRegister.Models.Sockets;
 
 namespace CommonRegister.Models
 {

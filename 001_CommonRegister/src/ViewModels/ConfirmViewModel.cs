@@ -1,7 +1,6 @@
 using CommonRegister.Communication;
 using CommonRegister.HelpersInternal;
 using System;
-using System.Windows;
 using TS.MvvmLight;
 
 namespace CommonRegister.ViewModels

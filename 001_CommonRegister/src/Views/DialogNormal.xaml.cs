@@ -1,17 +1,23 @@
-using CommonRegister.Behaviors;
 using CommonRegister.Helpers;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using TS.MvvmLightHelper;
 using static System.Windows.FlowDirection;
 using static CommonRegister.HelpersInternal.ViewHelper;
 using System.Windows.Controls;
-using static System.Windows.Style;
 
 namespace CommonRegister.Views
 {
-    public class DialogNormal : DialogBase
+    public partial class DialogNormal : DialogBase
     {
+        public DialogNormal()
+        {
+            InitializeComponent();
+            // 窗口圆角、边框色、阴影取自宿主的设置
+            HelpersInternal.CommonAttachedHelper.SetCornerRadius(this, ResourceDictionaryHelper.WindowCorner);
+            BorderBrush = ResourceDictionaryHelper.WindowBorderBrush;
+            Effect = ResourceDictionaryHelper.WindowShadow;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DialogNormal_Loaded(object sender, RoutedEventArgs e)
         {

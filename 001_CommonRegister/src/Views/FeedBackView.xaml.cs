@@ -1,18 +1,16 @@
 using CommonRegister.Helpers;
-using CommonRegister.HelpersInternal;
 using CommonRegister.ViewModels;
 using System;
 using System.Collections;
 using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using TorreNix.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace CommonRegister.Views
 {
@@ -125,7 +123,7 @@ namespace CommonRegister.Views
             FeedbackDialogMessageBox dialogMessageBox = new FeedbackDialogMessageBox(CommonRegister.HelpersInternal.FeedBackState.IsSending);
             dialogMessageBox.DataContext = MainViewModel.Instance;
 
-            if (_language.TwoLetterISOLanguageName == "zh")
+            if (_language.TwoLetterISOLanguageName == "ar")
             {
                 dialogMessageBox.FlowDirection = FlowDirection.RightToLeft;
             }
@@ -159,11 +157,12 @@ namespace CommonRegister.Views
                     if (ischeckLog)//压缩日志文件
                     {
                         new DirectoryInfo(logpath).CreateSubdirectory("FeedBackLog");
-                        // Copies the existing log archive into the staging folder.
+                        // Copies the existing log archive (.zip; CopyFile filters by extension)
+                        // into the staging folder.
                         // FeedBackCreateZipFile then replaces that archive in logpath with a new
                         // one built from the folder, so the old archive ends up nested inside the
                         // new zip.
-                        FeedBackHelper.CopyFile(logpath, path, "SmartTouchLog.zip");
+                        FeedBackHelper.CopyFile(logpath, path, ".zip");
 
                         //复制图片
                         if (imgNameFileList.Count > 0)

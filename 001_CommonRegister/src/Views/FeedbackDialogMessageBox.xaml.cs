@@ -3,8 +3,6 @@ using CommonRegister.ViewModels;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
-using TS.MvvmLightHelper;
-using static System.Double;
 
 namespace CommonRegister.Views
 {
@@ -13,6 +11,12 @@ namespace CommonRegister.Views
     /// </summary>
     public partial class FeedbackDialogMessageBox : Window
     {
+        public FeedbackDialogMessageBox(FeedBackState state)
+        {
+            InitializeComponent();
+            FeedBackMessageBox(state);
+        }
+
         /// <summary>
         /// Switches the dialog between its three panels; exactly one of sending, success or failed
         /// is visible after each call.

@@ -1,17 +1,20 @@
 using System.Threading;
 using System.Diagnostics;
 using System.Linq;
-using CommonRegister.Enums;
 using CommonRegister.HelpersInternal;
 using CommonRegister.Models.HttpJsons;
-using CommonRegister.Operators;
-using RegisterAndLog;
 using System.Runtime.CompilerServices;
 
 namespace CommonRegister.ViewModels.NewRegister
 {
     internal class AccountInfoViewModel : RegisterViewModelBase<CommonRegister.Models.AccountInfoViewData>
     {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public AccountInfoViewModel()
+        {
+            ViewData = new CommonRegister.Models.AccountInfoViewData();
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetAccountPermissions(string token)
         {
@@ -90,7 +93,7 @@ namespace CommonRegister.ViewModels.NewRegister
                                 {
                                     // A null response clears earlier orders, which also triggers
                                     // the minimum busy time below.
-                                    if (responsejson == null)
+                                    if (responsejson?.orders == null)
                                         ViewData.OrdersData = null;
                                     else
                                         ViewData.OrdersData

@@ -11,7 +11,6 @@ using CommonRegister.HelpersInternal;
 using CommonRegister.Converters;
 using CommonRegister.Models;
 using DllWrapper.Register;
-using DllWrapper.Weblog;
 using CommonRegister.Enums;
 using CommonRegister.Views.ViewControls;
 using System.Diagnostics;
@@ -25,6 +24,7 @@ namespace CommonRegister.ViewModels.NewRegister
         [MethodImpl(MethodImplOptions.NoInlining)]
         public LogonViewModel()
         {
+            ViewData = new LogonViewData();
         }
         #endregion
 
@@ -238,6 +238,7 @@ namespace CommonRegister.ViewModels.NewRegister
                     if (responseData == null)
                     {
                         LogHelper.WriteLog("登录成功回调");
+                        return;
                     }
 
                     // Password and RegisterPCID are not part of the server reply. They are filled
@@ -383,7 +384,7 @@ namespace CommonRegister.ViewModels.NewRegister
                         {
                             ViewData.UserInfo = null;
                         }
-                        else if (!ViewData.UserInfo.auth.Equals(responsejson.auth))
+                        else if (ViewData.UserInfo != null && !ViewData.UserInfo.auth.Equals(responsejson.auth))
                         {
                             ViewData.UserInfo.auth = responsejson.auth;
                             FormatInfos();
@@ -481,8 +482,7 @@ namespace CommonRegister.ViewModels.NewRegister
             };
 
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            dic.Add("Authorization", "Bearer");
-            dic.Add("Authorization", $"Bearer{token}");
+            dic.Add("Authorization", $"Bearer {token}");
             CommonUrlAction.OnGACollect(CommonRegisterCollectType.DisplayRegisterDevices, CommonRegisterCollectType.RegisterSubmitDeviceId, "");
 
             Stopwatch watch = new Stopwatch();
@@ -492,6 +492,8 @@ namespace CommonRegister.ViewModels.NewRegister
                         {
                             // A successful registration replaces the cached auth, which holds the
                             // usage counts, and saves the updated record to the registry.
+                            if (responseData == null)
+                                return;
                             this.ViewData.UserInfo.auth = responseData.auth;
                             this.UpdateRegisterInfo();
                         }, dic, false);
@@ -565,8 +567,7 @@ namespace CommonRegister.ViewModels.NewRegister
 
             #region 从服务器取devices
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            dic.Add("Authorization", "Bearer");
-            dic.Add("Authorization", $"Bearer{token}");
+            dic.Add("Authorization", $"Bearer {token}");
 
             Stopwatch watch = new Stopwatch();
             watch.Start();
@@ -574,7 +575,8 @@ namespace CommonRegister.ViewModels.NewRegister
             HttpClientHelper.Get<DeviceQueryRequestData>(AccountApi.DeviceQueryApi, null,
                 (responseData) =>
                 {
-                    devices = responseData.devices;
+                    if (responseData != null)
+                        devices = responseData.devices;
                 }, dic, false);
             watch.Stop();
             #endregion

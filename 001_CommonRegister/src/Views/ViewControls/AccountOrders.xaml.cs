@@ -13,7 +13,17 @@ namespace CommonRegister.Views.ViewControls
     /// </summary>
     public partial class AccountOrders : ViewControlBase
     {
-        AccountInfoViewModel vm;
+        AccountInfoViewModel vm = NewRegisterBuyHelper.AccountInfoViewModel;
+
+        public AccountOrders()
+        {
+            InitializeComponent();
+        }
+
+        private void CtlNoData_Click(object sender, RoutedEventArgs e)
+        {
+            Refresh();
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Refresh()

@@ -1,11 +1,9 @@
-using Common;
 using CommonRegister.Enums;
 using CommonRegister.Helpers;
 using CommonRegister.Models;
 using CommonRegister.Models.HttpJsons;
 using CommonRegister.ViewModels.NewRegister;
 using System.Windows;
-using System.Windows.Controls;
 
 namespace CommonRegister.Views.ViewControls
 {
@@ -14,7 +12,12 @@ namespace CommonRegister.Views.ViewControls
     /// </summary>
     public partial class AccountPermissions : ViewControlBase
     {
-        AccountInfoViewModel vm;
+        AccountInfoViewModel vm = NewRegisterBuyHelper.AccountInfoViewModel;
+
+        public AccountPermissions()
+        {
+            InitializeComponent();
+        }
 
         void Refresh()
         {

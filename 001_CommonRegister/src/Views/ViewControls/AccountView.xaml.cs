@@ -3,7 +3,6 @@ using CommonRegister.Helpers;
 using CommonRegister.Models;
 using CommonRegister.Models.HttpJsons;
 using System.Windows;
-using System.Windows.Controls;
 
 namespace CommonRegister.Views.ViewControls
 {
@@ -12,6 +11,11 @@ namespace CommonRegister.Views.ViewControls
     /// </summary>
     public partial class AccountView : ViewControlBase
     {
+        public AccountView()
+        {
+            InitializeComponent();
+        }
+
         protected override void OnViewLoad()
         {
             base.OnViewLoad();

@@ -2,8 +2,6 @@ using CommonRegister.Helpers;
 using CommonRegister.Web;
 using System;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Forms.Integration;
 
 namespace CommonRegister.Views.ViewControls
 {
@@ -22,6 +20,16 @@ namespace CommonRegister.Views.ViewControls
         /// only once per view.
         /// </summary>
         protected bool _gaUploadFlag;
+
+        public BrowserView(CommonRegister.Web.JSObj.BuyObjForScript scriptObj, double webHeight)
+        {
+            InitializeComponent();
+            gridWeb.Height = webHeight;
+            // 网页通过 window.external 调用脚本对象
+            browser.ObjectForScripting = scriptObj;
+            browser.DocumentComplete += Browser_NavigateSuccess;
+            browser.NavigateError += Browser_NavigateError;
+        }
 
         public override void OpenUrl(string url)
         {

@@ -1,10 +1,7 @@
 using CommonRegister.Helpers;
-using CommonRegister.Web;
 using System;
 using System.Windows;
 using System.Windows.Input;
-using System.Windows.Controls;
-using RegisterAndLog.Helpers;
 
 namespace CommonRegister.Views.ViewControls
 {

@@ -8,6 +8,11 @@ namespace CommonRegister.Views.ViewControls
     /// </summary>
     public partial class CtlCircleButton : ViewControlBase
     {
+        public CtlCircleButton()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Re-clips on every resize so the control stays circular at its new size.
         /// </summary>

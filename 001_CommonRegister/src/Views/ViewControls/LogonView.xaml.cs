@@ -5,7 +5,6 @@ using CommonRegister.Models;
 using CommonRegister.ViewModels.NewRegister;
 using System;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Input;
 
 namespace CommonRegister.Views.ViewControls
@@ -13,10 +12,10 @@ namespace CommonRegister.Views.ViewControls
     public partial class LogonView : ViewControlBase
     {
         /// <summary>
-        /// Never assigned in the code shown here, so OnViewLoad and Btn_register_Click assume it is
-        /// set before the view loads.
+        /// The shared LogonViewModel of NewRegisterBuyHelper, whose ViewData the success panel also
+        /// shows.
         /// </summary>
-        private LogonViewModel vm;
+        private LogonViewModel vm = NewRegisterBuyHelper.LogonViewModel;
 
         private bool _viewLoadAtAutoFill;
         /// <summary>
@@ -30,6 +29,22 @@ namespace CommonRegister.Views.ViewControls
         {
             _code = string.Empty;
             _mail = string.Empty;
+        }
+
+        public LogonView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// 填入邮箱和注册码并自动登录，载入后界面显示登录中的状态
+        /// </summary>
+        public LogonView(string mail, string code) : this()
+        {
+            _mail = (mail ?? string.Empty).Trim();
+            _code = (code ?? string.Empty).Trim();
+            _viewLoadAtAutoFill = true;
+            vm.LogonOnByEmail(_mail, _code);
         }
 
         protected override void OnViewLoad()

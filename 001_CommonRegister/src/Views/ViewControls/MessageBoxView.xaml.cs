@@ -1,12 +1,23 @@
-using CommonRegister.Views;
 using System.Windows;
-using System.Windows.Controls;
 
 namespace CommonRegister.Views.ViewControls
 {
     public partial class MessageBoxView : ViewControlBase
     {
-        
+        /// <summary>
+        /// buyHtml 不为空时是设备数超限：btn1 重新注册（false），btn2 显示购买文字（true）；否则只显示确定（true）
+        /// </summary>
+        public MessageBoxView(string title, string content, string buyHtml)
+        {
+            InitializeComponent();
+            txtTitle.Text = title;
+            txtmsg.Text = content;
+            if (string.IsNullOrEmpty(buyHtml))
+                btn1.Visibility = Visibility.Collapsed;
+            else
+                btn2.Content = buyHtml;
+        }
+
         /// <summary>
         /// Stays null until a button is clicked, so a null result means the dialog closed without
         /// either choice.

@@ -129,11 +129,11 @@ namespace CommonRegister.Views.ViewControls
                     {
                         // Direction is chosen by language on every load. Arabic gets right-to-left
                         // and any other language resets to left-to-right.
-                        this.SetFlowDirection(FlowDirection.RightToLeft);
+                        ViewHelper.SetFlowDirection(this, FlowDirection.RightToLeft);
                     }
                     else
                     {
-                        this.SetFlowDirection(FlowDirection.LeftToRight);
+                        ViewHelper.SetFlowDirection(this, FlowDirection.LeftToRight);
                     }
                 }
                 catch (Exception ex)

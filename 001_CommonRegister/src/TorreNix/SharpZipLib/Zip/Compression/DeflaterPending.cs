@@ -1,3 +1,5 @@
+using ICSharpCode.SharpZipLib.Zip.Compression;
+
 namespace TorreNix.SharpZipLib.Zip.Compression
 {
     /// <summary>

@@ -1,0 +1,47 @@
+using CommonRegister.Enums;
+using CommonRegister.Models.HttpJsons;
+using Xunit;
+
+namespace CommonRegisterTests
+{
+    public class CodeAndConvertTests
+    {
+        static bool Code(string rule, string code) => (bool)Internal.Call("Helpers.CodeHelper", rule, code);
+        static object Convert(string method, params object[] args) => Internal.Call("HelpersInternal.ConvertHelper", method, args);
+
+        [Fact]
+        public void CodeFormatRules()
+        {
+            Assert.True(Code("IsOldVertifyCode", "AAAAAA-BBBBBB-CCCCCC-DDDDDD-EEEEEEEE"));
+            Assert.False(Code("IsOldVertifyCode", "AAAAAA-BBBBBB-CCCCCC-DDDDDD-EEEEEE"));
+            Assert.True(Code("IsNewVertifyCode", "ABCDE-FGHIJ-KLMNO-PQRST-UVWXS"));
+            Assert.False(Code("IsNewVertifyCode", "ABCDE-FGHIJ-KLMNO-PQRST-UVWX"));
+            // the last letter is the checksum of the others; case does not matter
+            Assert.True(Code("QuickCheckSN", "abcde-fghij-klmno-pqrst-uvwxs"));
+            Assert.False(Code("QuickCheckSN", "ABCDE-FGHIJ-KLMNO-PQRST-UVWXT"));
+        }
+
+        [Fact]
+        public void ServerCodesMapToTheResultCodesTheViewModelsCompare()
+        {
+            Assert.Equal(0, Convert("ConvertHttpCode", 200));
+            Assert.Equal(200011, Convert("ConvertHttpCode", 104));     // e-mail field flagged
+            Assert.Equal(200007, Convert("ConvertHttpCode", 401102));  // code field flagged
+            Assert.Equal(200014, Convert("ConvertHttpCode", 401521));  // account wiped
+            Assert.Equal(200016, Convert("ConvertHttpCode", 401525));  // device-limit dialog
+            Assert.Equal(EnumResultType.UnkownException, Convert("ConvertHttpCodeToResultType", 999));
+        }
+
+        [Fact]
+        public void EncryptedRecordRoundTripsAndPlainTextIsTakenAsLegacy()
+        {
+            var info = new LogonResponseData { email = "a@b.cn", access_token = "tok", Password = "code" };
+            var stored = (string)Convert("EncryptObject", info);
+            Assert.DoesNotContain("tok", stored);
+            var back = (LogonResponseData)Internal.Call<LogonResponseData>("HelpersInternal.ConvertHelper", "DecrypteObject", stored);
+            Assert.Equal("tok", back.access_token);
+            Assert.Equal("code", back.Password);
+            Assert.Equal("plain", Convert("Decrypt", "plain"));
+        }
+    }
+}
