@@ -1,0 +1,56 @@
+// Example host: does the host's part for both libraries and opens their entry points, one button each.
+// Usage (Windows): ExampleHost.exe http://127.0.0.1:PORT/   — the address of the stand-in server (stubs/StandInServer).
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Controls;
+using CommonRegister.Helpers;
+using CommonRegister.Models;
+using IxdeNia.Helpers;
+using IxdeNia.Services;
+using TS.Base;
+
+namespace ExampleHost
+{
+    class Host : ILogBase, IGABase, IRegisters
+    {
+        public void Log(object message, LogLevel level) => Console.WriteLine(message);
+        public void Error(string message, Exception ex) => Console.WriteLine(message + " " + ex);
+        public void Info(string format, params object[] args) => Console.WriteLine(args.Length == 0 ? format : string.Format(format, args));
+        public void SendGAReport(int kind, string propertyId, string appName, string category, string action, string label, bool isEvent) => Console.WriteLine($"GA {category}/{action}/{label}");
+        public bool IEmailAndCodeRegister(string email, string code) => NewRegisterBuyHelper.AotoRegisterAccountSystem(email, code);
+        public void SetEmailAndCodeOnRegisterWin(string email, string code) => Application.Current.Dispatcher.Invoke(() => NewRegisterBuyHelper.ShowRegister(email, code));
+    }
+
+    static class Program
+    {
+        [STAThread]
+        static void Main(string[] args)
+        {
+            string server = args.Length > 0 ? args[0].TrimEnd('/') : throw new ArgumentException("usage: ExampleHost.exe http://127.0.0.1:PORT/");
+            var app = new Application();
+            var host = new Host();
+            NewRegisterBuyHelper.AccountDomain = server;
+            PurchaseApi.HttpUrl = PurchaseApi.HttpUrlCommon = server + "/";
+            ResourceDictionaryHelper.InitLogger(host);
+            ResourceDictionaryHelper.InitProductInfo(new ProductInfo { Brand = "Example", Product = "Example", ProductID = 1, ProductName = "Example" });
+            ResourceDictionaryHelper.InitLanguageResource(new CultureInfo("zh-CN"));
+            CommonUrlAction.CompressLog = () => AppDomain.CurrentDomain.BaseDirectory;
+            TSChinesePurchaseInitHelper.InitLogger(host);
+            TSChinesePurchaseInitHelper.InitGABase(host);
+            TSChinesePurchaseInitHelper.InitRegisters(host);
+            TSChinesePurchaseInitHelper.UserRegisterSuccesFunc += () => Console.WriteLine("registered");
+            TSResourceResetHelper.SetProductMinPid(1);
+
+            var panel = new StackPanel { Margin = new Thickness(20) };
+            var win = new Window { Title = "Example host", Width = 320, SizeToContent = SizeToContent.Height, Content = panel };
+            void Add(string text, Action open) { var b = new Button { Content = text, Margin = new Thickness(4) }; b.Click += (s, e) => open(); panel.Children.Add(b); }
+            Add("旧版注册 RegisterHelper.ShowReigster", () => RegisterHelper.ShowReigster(new CultureInfo("zh-CN"), "Example", win));
+            Add("账号登录 NewRegisterBuyHelper.ShowRegister", () => NewRegisterBuyHelper.ShowRegister());
+            Add("意见反馈 FeedBackHelper.ShowFeedBackWin", () => FeedBackHelper.ShowFeedBackWin(new CultureInfo("zh-CN"), 1, "", win));
+            Add("购买 TSChinesePurchaseBaseHelper.ShowPurchaseDialog", () => TSChinesePurchaseBaseHelper.ShowPurchaseDialog());
+            app.MainWindow = win;
+            app.Run(win);
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System.Linq;
+using IxdeNia.Helpers.Context;
+using IxdeNia.Services;
+using StandInServer;
+using Xunit;
+
+namespace Tests.Server
+{
+    // K2-K4 through IxdeNia's own services against the stand-in purchase service (billing).
+    [Collection("PurchaseApi")]
+    public class PurchaseServerTests : IClassFixture<ServerFixture>
+    {
+        public PurchaseServerTests(ServerFixture server)
+        {
+            PurchaseApi.HttpUrl = PurchaseApi.HttpUrlCommon = server.Url;
+            AidedBase.ProductMinPid = 1001;
+            AidedBase.InitData();
+        }
+
+        [Fact]
+        public void Combos_of_the_pid_are_listed_with_their_payment_methods()
+        {
+            var combos = ProductComboServer.GetInstance()._getCombos;
+            Assert.Equal(new[] { 11, 12 }, combos.Select(c => c.Id));
+            Assert.Equal(1, combos[0].Recommend);
+            Assert.Equal(new[] { 1, 2 }, combos[0].PaymentMethods.Select(p => p.Type));
+            AidedBase.ProductMinPid = 999;
+            Assert.Empty(ProductComboServer.GetInstance()._getCombos);
+        }
+
+        [Fact]
+        public void Verify_code_is_sent_to_a_mobile_and_refused_for_a_bad_number()
+        {
+            Assert.True(PhoneVerifyCodeServer.GetInstance("13900000001")._getVerifyCodeSuccess);
+            Assert.Equal("100", PhoneVerifyCodeServer._serverStatusCode);
+            Assert.Matches(@"^\d{6}$", PurchaseService.CodeOf("13900000001"));
+            Assert.False(PhoneVerifyCodeServer.GetInstance("12345")._getVerifyCodeSuccess);
+            Assert.Equal("401", PhoneVerifyCodeServer._serverStatusCode);
+            Assert.NotEmpty(PhoneVerifyCodeServer._massage);
+        }
+
+        [Fact]
+        public void Order_needs_the_phones_code_and_stays_unpaid_until_paid()
+        {
+            const string phone = "13900000002";
+            var combo = ProductComboServer.GetInstance()._getCombos[0];
+            PhoneVerifyCodeServer.GetInstance(phone);
+            Assert.False(BuyProductcComboServer.GetInstance(combo, phone, "000000")._isBuyComboSuccess);
+            Assert.Equal("400", BuyProductcComboServer._serverStatusCode);
+
+            Assert.True(BuyProductcComboServer.GetInstance(combo, phone, PurchaseService.CodeOf(phone))._isBuyComboSuccess);
+            var cart = BuyProductcComboServer._shoppingCart;
+            Assert.Equal("99.00", cart.Amount);
+            Assert.StartsWith("data:image/png;base64,", cart.Body);
+
+            // QR refresh: the earlier order's parameters again, without the code
+            Assert.True(BuyProductcComboServer.GetInstance(combo, phone, isflush: false)._isBuyComboSuccess);
+            var token = BuyProductcComboServer._shoppingCart.Token;
+            Assert.NotEqual(cart.Token, token);
+
+            Assert.Equal("200", PayYesOrderDetailSever.GetInstance(token).StatusCode);
+            Assert.Null(PayYesOrderDetailSever.OrderInformation);   // unpaid: the poller keeps waiting
+            Assert.True(PurchaseService.MarkPaid(token, "buyer@example.com"));
+            Assert.Equal("200", PayYesOrderDetailSever.GetInstance(token).StatusCode);
+            var order = PayYesOrderDetailSever.OrderInformation;
+            Assert.Equal("buyer@example.com", order.Email);
+            Assert.Equal(phone, order.Phone);
+            Assert.NotEmpty(order.Items.First().RegCode);
+            Assert.Equal("404", PayYesOrderDetailSever.GetInstance("unknown").StatusCode);
+        }
+    }
+}
