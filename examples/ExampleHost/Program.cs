@@ -33,21 +33,21 @@ namespace ExampleHost
             NewRegisterBuyHelper.AccountDomain = server;
             PurchaseApi.HttpUrl = PurchaseApi.HttpUrlCommon = server + "/";
             ResourceDictionaryHelper.InitLogger(host);
-            ResourceDictionaryHelper.InitProductInfo(new ProductInfo { Brand = "Example", Product = "Example", ProductID = 1, ProductName = "Example" });
+            ResourceDictionaryHelper.InitProductInfo(new ProductInfo { Brand = "Example", Product = "Example", ProductID = 1001, ProductName = "Example" });
             ResourceDictionaryHelper.InitLanguageResource(new CultureInfo("zh-CN"));
             CommonUrlAction.CompressLog = () => AppDomain.CurrentDomain.BaseDirectory;
             TSChinesePurchaseInitHelper.InitLogger(host);
             TSChinesePurchaseInitHelper.InitGABase(host);
             TSChinesePurchaseInitHelper.InitRegisters(host);
             TSChinesePurchaseInitHelper.UserRegisterSuccesFunc += () => Console.WriteLine("registered");
-            TSResourceResetHelper.SetProductMinPid(1);
+            TSResourceResetHelper.SetProductMinPid(1001);
 
             var panel = new StackPanel { Margin = new Thickness(20) };
             var win = new Window { Title = "Example host", Width = 320, SizeToContent = SizeToContent.Height, Content = panel };
             void Add(string text, Action open) { var b = new Button { Content = text, Margin = new Thickness(4) }; b.Click += (s, e) => open(); panel.Children.Add(b); }
             Add("旧版注册 RegisterHelper.ShowReigster", () => RegisterHelper.ShowReigster(new CultureInfo("zh-CN"), "Example", win));
             Add("账号登录 NewRegisterBuyHelper.ShowRegister", () => NewRegisterBuyHelper.ShowRegister());
-            Add("意见反馈 FeedBackHelper.ShowFeedBackWin", () => FeedBackHelper.ShowFeedBackWin(new CultureInfo("zh-CN"), 1, "", win));
+            Add("意见反馈 FeedBackHelper.ShowFeedBackWin", () => FeedBackHelper.ShowFeedBackWin(new CultureInfo("zh-CN"), 1001, "", win));
             Add("购买 TSChinesePurchaseBaseHelper.ShowPurchaseDialog", () => TSChinesePurchaseBaseHelper.ShowPurchaseDialog());
             app.MainWindow = win;
             app.Run(win);
