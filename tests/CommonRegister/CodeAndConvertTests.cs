@@ -1,5 +1,8 @@
 using CommonRegister.Enums;
+using CommonRegister.Helpers;
 using CommonRegister.Models.HttpJsons;
+using Microsoft.Win32;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace CommonRegisterTests
@@ -33,15 +36,19 @@ namespace CommonRegisterTests
         }
 
         [Fact]
-        public void EncryptedRecordRoundTripsAndPlainTextIsTakenAsLegacy()
+        public void LogonInfoWrittenForTheToolkitIsEncryptedReadsBackAndIsCleared()   // J9
         {
-            var info = new LogonResponseData { email = "a@b.cn", access_token = "tok", Password = "code" };
-            var stored = (string)Convert("EncryptObject", info);
+            const string keypath = @"SOFTWARE\CommonRegisterTests";
+            var name = (string)Internal.Get("HelpersInternal.RegEditHelper", "ReginfoKey");
+            ToolKitSupport.WriteLogonInfoToRegedit(new LogonResponseData { email = "a@b.cn", access_token = "tok", Password = "code" }, keypath);
+            var stored = (string)Registry.LocalMachine.OpenSubKey(keypath).GetValue(name);
             Assert.DoesNotContain("tok", stored);
-            var back = (LogonResponseData)Internal.Call<LogonResponseData>("HelpersInternal.ConvertHelper", "DecrypteObject", stored);
+            var back = JsonConvert.DeserializeObject<LogonResponseData>(TestHelper.GetDecryptString(stored));
             Assert.Equal("tok", back.access_token);
             Assert.Equal("code", back.Password);
-            Assert.Equal("plain", Convert("Decrypt", "plain"));
+            Assert.Equal("plain", TestHelper.GetDecryptString("plain"));   // an old plain record is taken as it is
+            ToolKitSupport.WriteLogonInfoToRegedit(null, keypath);
+            Assert.Null(Registry.LocalMachine.OpenSubKey(keypath).GetValue(name));
         }
     }
 }
