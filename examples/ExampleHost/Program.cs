@@ -1,5 +1,7 @@
 // Example host: does the host's part for both libraries and opens their entry points, one button each.
-// Usage (Windows): ExampleHost.exe http://127.0.0.1:PORT/   — the address of the stand-in server (stubs/StandInServer).
+// Usage (Windows): ExampleHost.exe http://127.0.0.1:PORT/ [purchase page URL]
+// The first argument is the address of the stand-in server (stubs/StandInServer); the second, if given, is the page
+// that the purchase browser opens.
 using System;
 using System.Globalization;
 using System.Windows;
@@ -30,11 +32,12 @@ namespace ExampleHost
             string server = args.Length > 0 ? args[0].TrimEnd('/') : throw new ArgumentException("usage: ExampleHost.exe http://127.0.0.1:PORT/");
             var app = new Application();
             var host = new Host();
+            var culture = new CultureInfo("zh-CN");
             NewRegisterBuyHelper.AccountDomain = server;
             PurchaseApi.HttpUrl = PurchaseApi.HttpUrlCommon = server + "/";
             ResourceDictionaryHelper.InitLogger(host);
             ResourceDictionaryHelper.InitProductInfo(new ProductInfo { Brand = "Example", Product = "Example", ProductID = 1001, ProductName = "Example" });
-            ResourceDictionaryHelper.InitLanguageResource(new CultureInfo("zh-CN"));
+            ResourceDictionaryHelper.InitLanguageResource(culture);
             CommonUrlAction.CompressLog = () => AppDomain.CurrentDomain.BaseDirectory;
             TSChinesePurchaseInitHelper.InitLogger(host);
             TSChinesePurchaseInitHelper.InitGABase(host);
@@ -42,14 +45,27 @@ namespace ExampleHost
             TSChinesePurchaseInitHelper.UserRegisterSuccesFunc += () => Console.WriteLine("registered");
             TSResourceResetHelper.SetProductMinPid(1001);
 
+            string[] devices = { Environment.MachineName };
             var panel = new StackPanel { Margin = new Thickness(20) };
             var win = new Window { Title = "Example host", Width = 320, SizeToContent = SizeToContent.Height, Content = panel };
             void Add(string text, Action open) { var b = new Button { Content = text, Margin = new Thickness(4) }; b.Click += (s, e) => open(); panel.Children.Add(b); }
-            Add("旧版注册 RegisterHelper.ShowReigster", () => RegisterHelper.ShowReigster(new CultureInfo("zh-CN"), "Example", win));
+            Add("旧版注册 RegisterHelper.ShowReigster", () => RegisterHelper.ShowReigster(culture, "Example", win));
+            Add("旧版设备数 RegisterHelper.IsExceedDeviceLimit", () =>
+            {
+                if (RegisterHelper.IsExceedDeviceLimit(devices)) RegisterHelper.ShowDeviceLimitDialog(devices, "Example", culture, win);
+                else RegisterHelper.AddRegisterDevice(devices[0]);
+            });
             Add("账号登录 NewRegisterBuyHelper.ShowRegister", () => NewRegisterBuyHelper.ShowRegister());
-            Add("意见反馈 FeedBackHelper.ShowFeedBackWin", () => FeedBackHelper.ShowFeedBackWin(new CultureInfo("zh-CN"), 1001, "", win));
+            Add("账号设备数 NewRegisterBuyHelper.IsExceedDeviceLimit", () =>
+            {
+                if (NewRegisterBuyHelper.IsExceedDeviceLimit(devices)) NewRegisterBuyHelper.ShowDeviceLimitDialog();
+            });
+            if (args.Length > 1) Add("网页购买 NewRegisterBuyHelper.ShowCNBuy", () => NewRegisterBuyHelper.ShowCNBuy(args[1], win, true));
+            Add("意见反馈 FeedBackHelper.ShowFeedBackWin", () => FeedBackHelper.ShowFeedBackWin(culture, 1001, "", win));
             Add("购买 TSChinesePurchaseBaseHelper.ShowPurchaseDialog", () => TSChinesePurchaseBaseHelper.ShowPurchaseDialog());
             app.MainWindow = win;
+            // What a host does at start-up: the old engine's check (a refusal shows its prompt) and the account log-on.
+            win.Loaded += (s, e) => { RegisterHelper.AutoCheckRegisterState(culture, "Example", win); NewRegisterBuyHelper.AutoLogon(); };
             app.Run(win);
         }
     }
