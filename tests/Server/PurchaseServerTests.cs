@@ -31,9 +31,9 @@ namespace Tests.Server
         [Fact]
         public void Verify_code_is_sent_to_a_mobile_and_refused_for_a_bad_number()
         {
-            Assert.True(PhoneVerifyCodeServer.GetInstance("13900000001")._getVerifyCodeSuccess);
+            Assert.True(PhoneVerifyCodeServer.GetInstance("09123456781")._getVerifyCodeSuccess);
             Assert.Equal("100", PhoneVerifyCodeServer._serverStatusCode);
-            Assert.Matches(@"^\d{6}$", PurchaseService.CodeOf("13900000001"));
+            Assert.Matches(@"^\d{6}$", PurchaseService.CodeOf("09123456781"));
             Assert.False(PhoneVerifyCodeServer.GetInstance("12345")._getVerifyCodeSuccess);
             Assert.Equal("401", PhoneVerifyCodeServer._serverStatusCode);
             Assert.NotEmpty(PhoneVerifyCodeServer._massage);
@@ -42,10 +42,10 @@ namespace Tests.Server
         [Fact]
         public void Order_needs_the_phones_code_and_stays_unpaid_until_paid()
         {
-            const string phone = "13900000002";
+            const string phone = "09123456782";
             var combo = ProductComboServer.GetInstance()._getCombos[0];
             PhoneVerifyCodeServer.GetInstance(phone);
-            Assert.False(BuyProductcComboServer.GetInstance(combo, phone, "000000")._isBuyComboSuccess);
+            Assert.False(BuyProductcComboServer.GetInstance(combo, phone, PurchaseService.CodeOf(phone) + "0")._isBuyComboSuccess);
             Assert.Equal("400", BuyProductcComboServer._serverStatusCode);
 
             Assert.True(BuyProductcComboServer.GetInstance(combo, phone, PurchaseService.CodeOf(phone))._isBuyComboSuccess);

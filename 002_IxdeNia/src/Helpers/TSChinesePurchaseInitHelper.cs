@@ -287,11 +287,11 @@ namespace IxdeNia.Helpers
                     }
                     if (dialogStyle.TextboBoxCornerRadius >= 1)
                     {
-                        TSResourceResetHelper.SetWinCornerRadius(new CornerRadius(dialogStyle.TextboBoxCornerRadius));
+                        TSResourceResetHelper.SetTextboBoxCornerRadius(new CornerRadius(dialogStyle.TextboBoxCornerRadius));
                     }
                     if (dialogStyle.ButtonCornerRadius >= 1)
                     {
-                        TSResourceResetHelper.SetWinCornerRadius(new CornerRadius(dialogStyle.ButtonCornerRadius));
+                        TSResourceResetHelper.SetButtonCornerRadius(new CornerRadius(dialogStyle.ButtonCornerRadius));
                     }
                     if (dialogStyle.WinTopHeight >= 1)
                     {

@@ -168,10 +168,10 @@ namespace IxdeNia.Helpers
             // The same base colour is reused here with a transparency prefix added, giving the
             // button a version of the accent that is almost opaque. Calling
             // SetOrderBorderBackColorOne later overwrites this key.
-            AidedBase.ResetResource("tsButtonBackcolor", AidedBase.ColorAddTransparency(strColor, "#f0"));
+            AidedBase.ResetResource("tsButtonBackcolor", AidedBase.ColorAddTransparency(strColor, "f0"));
             // This is a more transparent version of the same accent. It shares its key with
             // SetOrderBorderBackColorTwo, and whichever setter runs last decides the value.
-            AidedBase.ResetResource("OrderBorderBackcolorTwo", AidedBase.ColorAddTransparency(strColor, "#30"));
+            AidedBase.ResetResource("OrderBorderBackcolorTwo", AidedBase.ColorAddTransparency(strColor, "30"));
             AidedBase.ResetResource("OrderNewpriceTextcolor", strColor);
             AidedBase.ResetResource("orderCheckedColor", strColor);
             AidedBase.ResetResource("ComboSubmitBtnTextBackColorEnd", strColor);

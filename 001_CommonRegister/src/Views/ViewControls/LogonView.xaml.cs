@@ -44,7 +44,8 @@ namespace CommonRegister.Views.ViewControls
             _mail = (mail ?? string.Empty).Trim();
             _code = (code ?? string.Empty).Trim();
             _viewLoadAtAutoFill = true;
-            vm.LogonOnByEmail(_mail, _code);
+            // 载入后再登录：结果只通知已载入的视图
+            Loaded += (s, e) => { EnableUI(false); vm.LogonOnByEmail(_mail, _code); };
         }
 
         protected override void OnViewLoad()

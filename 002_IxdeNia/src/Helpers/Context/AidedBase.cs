@@ -121,6 +121,11 @@ namespace IxdeNia.Helpers.Context
         public static string ProductComboId { get; set; }
 
         /// <summary>
+        /// 获取区号所需要的ip2region算法调用对象
+        /// </summary>
+        public static ip2region.DbSearcher search { get; set; }
+
+        /// <summary>
         /// 是否点击获取验证码
         /// </summary>
         public static bool IsClickVerifyCode { get; set; }
