@@ -50,5 +50,17 @@ namespace CommonRegisterTests
             ToolKitSupport.WriteLogonInfoToRegedit(null, keypath);
             Assert.Null(Registry.LocalMachine.OpenSubKey(keypath).GetValue(name));
         }
+
+        [Fact]
+        public void DevicesAreKeptUnderEncryptedNamesAndReadBack()   // J6's local device list
+        {
+            const string path = @"SOFTWARE\CommonRegisterTests";
+            object Devices(bool crypto) => Internal.Call("HelpersInternal.RegEditHelper", "GetRegistryDevices", path, "uid", crypto);
+            Internal.Call("HelpersInternal.RegEditHelper", "AddRegisteryDevice", path, "uid", "device-1");
+            Assert.Equal(new[] { "device-1" }, Devices(true));
+            Assert.DoesNotContain("device-1", (string[])Devices(false));
+            Internal.Call("HelpersInternal.RegEditHelper", "RemoveRegistryDevices", path, "uid", "device-1");
+            Assert.Empty((string[])Devices(true));
+        }
     }
 }
