@@ -7,11 +7,5 @@ namespace CommonRegister.Web
     /// </summary>
     public class DocumentCompleteEventArgs : EventArgs
     {
-        public DocumentCompleteEventArgs(string url)
-        {
-            Url = url;
-        }
-
-        public string Url { get; private set; }
     }
 }

@@ -76,14 +76,12 @@ namespace CommonRegister.Web
             {
                 return;
             }
-            DocumentComplete?.Invoke(this, new DocumentCompleteEventArgs(url));
+            DocumentComplete?.Invoke(this, new DocumentCompleteEventArgs());
         }
 
-        private bool OnNavigateError(string url, string frame, int statusCode)
+        private void OnNavigateError()
         {
-            var e = new WebBrowserNavigateErrorEventArgs(url, frame, statusCode);
-            NavigateError?.Invoke(this, e);
-            return e.Cancel;
+            NavigateError?.Invoke(this, new WebBrowserNavigateErrorEventArgs());
         }
 
         [ComImport, Guid("34A715A0-6587-11D0-924A-0020AFC7AC4D"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FHidden)]
@@ -112,7 +110,7 @@ namespace CommonRegister.Web
 
             public void NavigateError(object pDisp, ref object URL, ref object frame, ref object statusCode, ref bool cancel)
             {
-                cancel = _owner.OnNavigateError(URL?.ToString(), frame?.ToString(), statusCode is int code ? code : 0);
+                _owner.OnNavigateError();
             }
         }
     }
