@@ -1,6 +1,6 @@
 // Stand-in for the native licence engine DllWrapper and the licence server behind it.
-// One engine object stands behind the three names the code uses. It keeps the e-mail, the code and the
-// device ids in a local store, but it never licenses this copy: every licence check is refused.
+// One engine object stands behind the three names the code uses. It keeps the device ids in a local store,
+// but it never licenses this copy: registration and every licence check are refused.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,24 +43,18 @@ namespace DllWrapper.Register
 
         public event CheckRegisterValidEventHandler CheckRegisterValidEvent;
 
-        // Store lines: e-mail, code, then one device id a line.
+        // Store lines: e-mail, code (both stay empty, as Register refuses), then one device id a line.
         private List<string> Load() => File.Exists(StorePath) ? File.ReadAllLines(StorePath).ToList() : new List<string> { "", "" };
         private void Save(List<string> lines) { Directory.CreateDirectory(Path.GetDirectoryName(StorePath)); File.WriteAllLines(StorePath, lines); }
 
-        public bool Register(string email, string code)
-        {
-            if (string.IsNullOrWhiteSpace(email) || string.IsNullOrWhiteSpace(code)) return false;
-            var lines = Load();
-            lines[0] = email; lines[1] = code;
-            Save(lines);
-            return true;
-        }
+        public bool Register(string email, string code) => false;
 
         public bool RegisterForNewModel(string email, string code) => false;
 
+        // Nothing is ever registered, so the check always answers NotRegister.
         public void CheckRegisterInfoValid(bool online)
         {
-            new Thread(() => CheckRegisterValidEvent?.Invoke(this, RegisterResult.InValidRegisterInfo)) { IsBackground = true }.Start();
+            new Thread(() => CheckRegisterValidEvent?.Invoke(this, RegisterResult.NotRegister)) { IsBackground = true }.Start();
         }
 
         public void RemoveRegisterInfo() { if (File.Exists(StorePath)) File.Delete(StorePath); }
