@@ -87,8 +87,7 @@ namespace CommonRegister.Helpers
                 WriteLog(string.Format(LangMsg("LogInitializeLanguage"), culture));
                 LoadXmlLanguageResource();
                 // The XAML dictionary loads after the XML texts, so a key found in both ends up
-                // with the XAML value. A missing XAML dictionary throws, which the catch below
-                // turns into a log entry.
+                // with the XAML value. A flag without a XAML dictionary loads the English one.
                 LoadXamlLanguageResource();
             }
             catch (Exception ex)
@@ -180,7 +179,15 @@ namespace CommonRegister.Helpers
         private static void LoadXamlLanguageResource()
         {
             ResourceDictionary resourceDictionary = new ResourceDictionary();
-            resourceDictionary.Source = new Uri($"/CommonRegister;component/Resource/Lang/MsgResource.{GetCurrentLangugeFlag()}.xaml", UriKind.RelativeOrAbsolute);
+            // If there is no dictionary for the flag, English is used, as for the XML texts.
+            try
+            {
+                resourceDictionary.Source = new Uri($"/CommonRegister;component/Resource/Lang/MsgResource.{GetCurrentLangugeFlag()}.xaml", UriKind.RelativeOrAbsolute);
+            }
+            catch (IOException)
+            {
+                resourceDictionary.Source = new Uri("/CommonRegister;component/Resource/Lang/MsgResource.en.xaml", UriKind.RelativeOrAbsolute);//默认英文
+            }
             var enumerator = resourceDictionary.GetEnumerator();
             while (enumerator.MoveNext())
             {
@@ -269,7 +276,7 @@ namespace CommonRegister.Helpers
         {
             get
             {
-                return CurrentCulture != null && GetCurrentLangugeFlag() == "af";
+                return CurrentCulture != null && GetCurrentLangugeFlag() == "ar";
             }
         }
 

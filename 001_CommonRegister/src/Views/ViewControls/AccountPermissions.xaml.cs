@@ -19,6 +19,11 @@ namespace CommonRegister.Views.ViewControls
             InitializeComponent();
         }
 
+        private void CtlNoData_Click(object sender, RoutedEventArgs e)
+        {
+            Refresh();
+        }
+
         void Refresh()
         {
             CommonUrlAction.OnGACollect("AccountPermissions", "Refresh", "");
@@ -60,12 +65,14 @@ namespace CommonRegister.Views.ViewControls
         {
             ProductPermission[] data = (ProductPermission[])vm.ViewData.PermissionsData;
             // A null or empty array clears ItemsSource, so items from an earlier load never stay
-            // on screen.
+            // on screen, and shows the no-data notice.
             if (data != null && data.Length != 0)
             {
+                ctlNoData.Visibility = Visibility.Collapsed;
                 ic.ItemsSource = data;
                 return;
             }
+            ctlNoData.Visibility = Visibility.Visible;
             ic.ItemsSource = null;
         }
 
