@@ -619,8 +619,8 @@ namespace IxdeNia.ViewModels
                         status = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
                         if (_isStopFlag == true) return;
 
-                        //检测网络问题
-                        if (status == "网络问题")
+                        //检测网络问题：空回复为"-1"，请求异常时为""
+                        if (status == "-1" || status == "")
                         {
                             CurrentModeType = ToastType.InternetError;
                             continue;

@@ -724,6 +724,8 @@ namespace IxdeNia.ViewModels
             //恢复上次提交的手机号和折扣码
             _userPhoneStr = AidedBase.OldPhone ?? "";
             _discountCode = AidedBase.OldDiscount ?? "";
+            //恢复了折扣码时显示折扣码输入框
+            _isRebateCode = _discountCode != "";
             _phoneVerifyCode = "";
             _phoneErrorMes = "";
             _verifyCodeErrorMes = "";
