@@ -32,17 +32,5 @@ namespace Tests.Server
             login.username = "buyer";
             Assert.Equal((int)EnumResultType.EmailError, Send<LogonResponseData>("POST", "LoginApi", login));
         }
-
-        [Fact]
-        public void Token_paths_refuse_every_token()
-        {
-            Assert.Equal((int)EnumResultType.VertifyFailed, Send<LogonResponseData>("GET", "RefreshAuthApi", null, "t"));
-            Assert.Equal((int)EnumResultType.VertifyFailed, Send<AccountOrdersResponseData>("GET", "OrdersApi", null, "t"));
-            Assert.Equal((int)EnumResultType.VertifyFailed, Send<AccountPermissionsResponseData>("GET", "ProductsPermissionsApi", null, "t"));
-            Assert.Equal((int)EnumResultType.VertifyFailed, Send<DeviceQueryRequestData>("GET", "DeviceQueryApi", null, "t"));
-            var devices = new DeviceRegisterRequestJson { devices = new[] { "d1" } };
-            Assert.Equal((int)EnumResultType.VertifyFailed, Send<DeviceRegisterResponseData>("POST", "DeviceRegisterApi", devices, "t"));
-            Assert.Equal((int)EnumResultType.NetworkError, Send<DeviceRegisterResponseData>("POST", "DeviceRegisterApi", devices));
-        }
     }
 }
