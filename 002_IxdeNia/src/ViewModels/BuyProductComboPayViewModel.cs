@@ -619,7 +619,7 @@ namespace IxdeNia.ViewModels
                         status = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
                         if (_isStopFlag == true) return;
 
-                        //检测网络问题：空回复为"-1"，请求异常时为""
+                        //检测网络问题
                         if (status == "-1" || status == "")
                         {
                             CurrentModeType = ToastType.InternetError;

@@ -65,13 +65,14 @@ namespace CommonRegister.Views.ViewControls
         {
             ProductPermission[] data = (ProductPermission[])vm.ViewData.PermissionsData;
             // A null or empty array clears ItemsSource, so items from an earlier load never stay
-            // on screen, and shows the no-data notice.
+            // on screen.
             if (data != null && data.Length != 0)
             {
                 ctlNoData.Visibility = Visibility.Collapsed;
                 ic.ItemsSource = data;
                 return;
             }
+            // Nothing loaded shows the no-data notice.
             ctlNoData.Visibility = Visibility.Visible;
             ic.ItemsSource = null;
         }
