@@ -1,3 +1,5 @@
+using System.Windows;
+using System.Windows.Controls;
 using CommonRegister.Helpers;
 using CommonRegister.Models;
 using TS.MvvmLight;

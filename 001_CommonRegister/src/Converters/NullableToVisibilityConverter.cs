@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
-using System.Runtime.CompilerServices;
+using System.Runtime.CompilerServices;using System.Windows.Media;using System.Security.AccessControl;
 
 namespace CommonRegister.Converters
 {

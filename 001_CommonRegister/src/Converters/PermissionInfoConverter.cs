@@ -1,4 +1,5 @@
 using System;
+using System.Windows;
 using System.Windows.Data;
 using CommonRegister.HelpersInternal;
 using CommonRegister.Models.HttpJsons;

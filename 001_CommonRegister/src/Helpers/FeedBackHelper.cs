@@ -2,7 +2,9 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Windows;
+using CommonRegister.Models;
 using CommonRegister.ViewModels;
+using TorreNix.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Zip;
 using CommonRegister.Views;
 

@@ -1,5 +1,6 @@
 using System;
 using TS.Base;
+using System.Diagnostics;
 using System.Runtime.CompilerServices;
 
 namespace CommonRegister.Helpers

@@ -1,4 +1,5 @@
 using CommonRegister.HelpersInternal;
+using CommonRegister.Models;
 using CommonRegister.ViewModels;
 using CommonRegister.Views;
 using DllWrapper.Register;
@@ -7,6 +8,7 @@ using System;
 using System.Globalization;
 using System.Threading.Tasks;
 using System.Windows;
+using System.Windows.Media.Animation;
 
 namespace CommonRegister.Helpers
 {

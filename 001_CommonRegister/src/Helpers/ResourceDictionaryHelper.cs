@@ -1,15 +1,26 @@
+using CommonRegister.Helpers;
 using CommonRegister.Models;
+using Newtonsoft.Json;
 using System;
 using System.Collections;
 using System.Globalization;
 using System.IO;
+using System.Net.Http;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
+using System.Windows.Threading;
 using System.Xml;
+using System.Linq;
 using TS.Base;
+using CommonRegister.Enums;
+using System.Windows.Interop;
+using System.Security.Cryptography;
+using Timer = System.Threading.Timer;
+using System.Threading;
+using CommonRegister.ViewModels;
 
 namespace CommonRegister.Helpers
 {

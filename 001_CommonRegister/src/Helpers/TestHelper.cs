@@ -1,3 +1,4 @@
+using CommonRegister.HelpersInternal;
 
 namespace CommonRegister.Helpers
 {

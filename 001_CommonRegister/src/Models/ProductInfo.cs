@@ -1,3 +1,8 @@
+using CommonRegister.Helpers;
+using CommonRegister.Models.HttpJsons;
+using System.Net.Http;
+using Newtonsoft.Json;
+using System.Windows;
 
 namespace CommonRegister.Models
 {

@@ -1,4 +1,6 @@
-
+using System.Management;
+using CommonRegister.Helpers;
+using Microsoft.Win32;
 
 namespace CommonRegister.Models
 {

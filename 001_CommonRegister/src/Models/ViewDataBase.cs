@@ -1,4 +1,5 @@
 using CommonRegister.Enums;
+using CommonRegister.Models.HttpJsons;
 
 namespace CommonRegister.Models
 {

@@ -1,6 +1,7 @@
 using CommonRegister.Communication;
 using CommonRegister.HelpersInternal;
 using System;
+using System.Windows;
 using TS.MvvmLight;
 
 namespace CommonRegister.ViewModels

@@ -12,6 +12,7 @@ using DllWrapper.Register;
 using CommonRegister.HelpersInternal;
 using CommonRegister.Helpers;
 using CommonRegister.AutoCheckHelpers;
+using System.Threading.Tasks;
 
 namespace CommonRegister.ViewModels
 {

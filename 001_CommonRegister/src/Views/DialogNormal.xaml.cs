@@ -4,6 +4,7 @@ using System.Windows;
 using static System.Windows.FlowDirection;
 using static CommonRegister.HelpersInternal.ViewHelper;
 using System.Windows.Controls;
+using static System.Windows.Style;
 
 namespace CommonRegister.Views
 {

@@ -1,15 +1,18 @@
 using CommonRegister.Helpers;
+using CommonRegister.HelpersInternal;
 using CommonRegister.ViewModels;
 using System;
 using System.Collections;
 using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using TorreNix.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace CommonRegister.Views

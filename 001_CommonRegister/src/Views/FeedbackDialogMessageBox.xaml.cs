@@ -3,6 +3,7 @@ using CommonRegister.ViewModels;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
+using static System.Double;
 
 namespace CommonRegister.Views
 {

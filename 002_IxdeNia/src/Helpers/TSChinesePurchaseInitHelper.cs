@@ -1,9 +1,14 @@
+using Newtonsoft.Json;
+
 using System;
 using System.Collections.Generic;
+using System.Net.Http;
+using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Windows;
 
 using TS.Base;
+using IxdeNia.Controls;
 using IxdeNia.Helpers.Context;
 using IxdeNia.Models;
 using IxdeNia.Services;

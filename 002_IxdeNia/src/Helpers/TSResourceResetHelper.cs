@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Media;
 using IxdeNia.Helpers.Context;
+using IxdeNia.Helpers;
 using TS.Base;
 
 namespace IxdeNia.Helpers

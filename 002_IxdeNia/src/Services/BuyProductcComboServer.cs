@@ -4,6 +4,8 @@ using System.IO;
 using System.Text;
 using IxdeNia.Helpers.Context;
 using IxdeNia.Models;
+using TS.Base;
+using System.Net.Http;
 using Newtonsoft.Json;
 using System.Linq;
  

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using TS.Base;
 using IxdeNia.Helpers.Context;
 
 namespace IxdeNia.Services

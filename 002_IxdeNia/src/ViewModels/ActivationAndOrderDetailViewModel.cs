@@ -5,9 +5,12 @@ namespace IxdeNia.ViewModels
     using System.Threading;
     using System.Threading.Tasks;
     using System.Windows;
+    using System.Windows.Forms;
+    using TS.Base;
     using IxdeNia.Helpers;
     using IxdeNia.Helpers.Context;
     using IxdeNia.Models;
+    using IxdeNia.Services;
 
     /// <summary>
     /// 激活和订单详情ViewModel

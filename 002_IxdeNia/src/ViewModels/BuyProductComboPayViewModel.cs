@@ -1,3 +1,4 @@
+using Microsoft.Win32;
 using IxdeNia.Helpers;
 using IxdeNia.Helpers.Context;
 using System;
@@ -7,6 +8,7 @@ using System.Linq;
 using IxdeNia.Services;
 using IxdeNia.Models;
 using System.Diagnostics;
+using Newtonsoft.Json.Linq;
 using System.Timers;
 using System.Threading.Tasks;
 

@@ -4,13 +4,16 @@ using System.Windows;
 using IxdeNia.Helpers;
 using IxdeNia.Helpers.Context;
 using IxdeNia.Models;
+using TS.Base;
 using System.Windows.Controls;
 using System.Threading;
 using System.Timers;
 using System.Threading.Tasks;
+using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using System.Text.RegularExpressions;
 using IxdeNia.Services;
+using IxdeNia.Views;
 using IxdeNia.Helpers.Context.Help;
 
 namespace IxdeNia.ViewModels

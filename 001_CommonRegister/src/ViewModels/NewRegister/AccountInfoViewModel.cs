@@ -1,6 +1,7 @@
 using System.Threading;
 using System.Diagnostics;
 using System.Linq;
+using CommonRegister.Enums;
 using CommonRegister.HelpersInternal;
 using CommonRegister.Models.HttpJsons;
 using System.Runtime.CompilerServices;

@@ -11,6 +11,7 @@ using CommonRegister.HelpersInternal;
 using CommonRegister.Converters;
 using CommonRegister.Models;
 using DllWrapper.Register;
+using DllWrapper.Weblog;
 using CommonRegister.Enums;
 using CommonRegister.Views.ViewControls;
 using System.Diagnostics;

@@ -4,6 +4,7 @@ using CommonRegister.Models;
 using CommonRegister.Models.HttpJsons;
 using CommonRegister.ViewModels.NewRegister;
 using System.Windows;
+using System.Windows.Controls;
 
 namespace CommonRegister.Views.ViewControls
 {

@@ -3,6 +3,7 @@ using CommonRegister.Helpers;
 using CommonRegister.Models;
 using CommonRegister.Models.HttpJsons;
 using System.Windows;
+using System.Windows.Controls;
 
 namespace CommonRegister.Views.ViewControls
 {

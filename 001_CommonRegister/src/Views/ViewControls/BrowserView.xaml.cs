@@ -2,6 +2,8 @@ using CommonRegister.Helpers;
 using CommonRegister.Web;
 using System;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Forms.Integration;
 
 namespace CommonRegister.Views.ViewControls
 {

@@ -1,7 +1,9 @@
 using CommonRegister.Helpers;
+using CommonRegister.Web;
 using System;
 using System.Windows;
 using System.Windows.Input;
+using System.Windows.Controls;
 
 namespace CommonRegister.Views.ViewControls
 {

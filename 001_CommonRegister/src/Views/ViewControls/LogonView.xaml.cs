@@ -5,6 +5,7 @@ using CommonRegister.Models;
 using CommonRegister.ViewModels.NewRegister;
 using System;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Input;
 
 namespace CommonRegister.Views.ViewControls

@@ -1,4 +1,6 @@
+using CommonRegister.Views;
 using System.Windows;
+using System.Windows.Controls;
 
 namespace CommonRegister.Views.ViewControls
 {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows;
 using System.Linq;
 using System.Management;
+using System.Security;
 using System.Windows.Media;
 using System.Collections.Generic;
 

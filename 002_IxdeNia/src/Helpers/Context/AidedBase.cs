@@ -1,9 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Management;
+using System.Security.Cryptography;
+using System.Windows;
 using TS.Base;
 using System.Windows.Threading;
+using Newtonsoft.Json.Linq;
+using System.Collections.Concurrent;
 using IxdeNia.Models;
+using System.Windows.Controls;
+using System.Drawing.Imaging;
+using IxdeNia.Views;
+using IxdeNia.Helpers;
+using System.Net.Http;
+using System.Net.Http.Headers;
 namespace IxdeNia.Helpers.Context
 {
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using TS.Base;
 
 namespace IxdeNia.Helpers.Context
 {

@@ -1,8 +1,10 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Net;
 using System.Security.Cryptography.X509Certificates;
+using System.Net.Security;
 
 namespace IxdeNia.Helpers.Context
 {
