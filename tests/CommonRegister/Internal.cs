@@ -12,7 +12,7 @@ namespace CommonRegisterTests
     {
         const BindingFlags Any = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-        static Type Type(string name) => typeof(CommonRegister.Enums.EnumResultType).Assembly.GetType("CommonRegister." + name, true);
+        public static Type Type(string name) => typeof(CommonRegister.Enums.EnumResultType).Assembly.GetType("CommonRegister." + name, true);
 
         public static object Get(string type, string field) => Type(type).GetField(field, Any).GetValue(null);
 

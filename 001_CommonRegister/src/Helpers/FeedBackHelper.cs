@@ -59,7 +59,7 @@ namespace CommonRegister.Helpers
             }
 
             // Invoke blocks the caller until the modal dialog closes, and any error while building
-            // or showing the window is swallowed.
+            // or showing the window is logged.
             Application.Current.Dispatcher.Invoke(() =>
             {
                 try
@@ -83,8 +83,9 @@ namespace CommonRegister.Helpers
 
                     feedBackView.ShowDialog();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    LogHelper.WriteExceptionLog("ShowFeedBackWin Exception:", ex);
                 }
             });
         }
@@ -113,7 +114,7 @@ namespace CommonRegister.Helpers
 
             if (string.IsNullOrEmpty(fileZipName))
             {
-                fileZipName = "\\logs";
+                fileZipName = "\\logs.zip";
             }
             else
             {
@@ -136,6 +137,12 @@ namespace CommonRegister.Helpers
                 // CreateSubdirectory does nothing if "feedback" already exists.
                 new DirectoryInfo(filesPath).CreateSubdirectory("feedback");
                 string tmpPath = Path.Combine(filesPath, "feedback");
+                // A copy folder left by a failed earlier run is emptied first, so its old logs are
+                // not packed instead of the current ones.
+                foreach (string oldFile in Directory.GetFiles(tmpPath))
+                {
+                    File.Delete(oldFile);
+                }
                 CopyFile(filesPath, tmpPath, fileType);
                 filesPath = tmpPath;
             }
@@ -181,13 +188,14 @@ namespace CommonRegister.Helpers
                 if (copy)
                 {
                     // The temporary copy folder is removed only after the archive is written; if
-                    // an exception occurs, it stays behind.
+                    // an exception occurs, it stays behind and the next run empties it.
                     Directory.Delete(filesPath, true);
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine("{0}", ex);
+                LogHelper.WriteExceptionLog("CreateZipFile Exception:", ex);
             }
         }
 
@@ -228,8 +236,8 @@ namespace CommonRegister.Helpers
                     }
 
                     string destFile = saveFilePath + "\\" + Path.GetFileName(file);
-                    // A file already present in the destination is skipped rather than replaced,
-                    // so leftovers from an earlier run are packed as they are.
+                    // A file already present in the destination is skipped rather than replaced;
+                    // CreateZipFile empties its copy folder first, so no leftover is packed.
                     if (File.Exists(destFile))
                     {
                         continue;

@@ -114,8 +114,8 @@ namespace CommonRegister.Helpers
             {
                 return;
             }
-            // The hh pattern is a 12-hour clock with no AM/PM marker, so 13:05 prints as 01:05.
-            LogHelper.WriteLog(((descprition + "[测试] ") + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss")));
+            // The HH pattern is a 24-hour clock, so 13:05 prints as 13:05.
+            LogHelper.WriteLog(((descprition + "[测试] ") + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -93,8 +93,8 @@ namespace CommonRegister.Helpers
 
         protected void OnVMActionProcessEndedForTipsAtUnloginSucces(Enums.EnumCommonRegisterOperateType operatetype, Models.ViewDataBase viewData)
         {
-            // Runs for every operation type; only GetPermissions with a blacklist result and
-            // LogOnBackground go on to the notice.
+            // Runs for every operation type; only GetPermissions and LogOnBackground with a
+            // blacklist result go on to the notice.
             if (viewData.ResultType == Enums.EnumResultType.Normal) return;
 
             bool issetval = false;
@@ -111,8 +111,8 @@ namespace CommonRegister.Helpers
             else if (operatetype == Enums.EnumCommonRegisterOperateType.LogOnBackground)
             {
                 // A background sign-in failure only prompts when not running as a toolkit
-                // sub-program; any non-Normal result counts, not just blocked accounts.
-                if (!ToolKitSupport.IsToolkitSubProgram)
+                // sub-program, and only for a blocked account, as the notice says.
+                if (!ToolKitSupport.IsToolkitSubProgram && (viewData.ResultType == Enums.EnumResultType.BlackList || viewData.ResultType == Enums.EnumResultType.AccountBlackList))
                 {
                     issetval = true;
                 }

@@ -129,7 +129,8 @@ namespace CommonRegister.Helpers
                 }
             }
 
-            reader = XmlReader.Create(stream);
+            // The reader closes the stream when it is disposed.
+            reader = XmlReader.Create(stream, new XmlReaderSettings { CloseInput = true });
             if (reader == null)
             {
                 return;
@@ -139,6 +140,7 @@ namespace CommonRegister.Helpers
             // XML is not read.
             if (Application.Current == null)
             {
+                reader.Dispose();
                 return;
             }
 

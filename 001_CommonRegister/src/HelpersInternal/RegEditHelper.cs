@@ -44,7 +44,7 @@ namespace CommonRegister.HelpersInternal
 			string text = string.Empty;
 			try
 			{
-				RegistryKey registryKey = MyLocalMachine.OpenSubKey(path);
+				using RegistryKey registryKey = MyLocalMachine.OpenSubKey(path);
 				if (registryKey == null)
 				{
 					return text;
@@ -203,11 +203,10 @@ namespace CommonRegister.HelpersInternal
 				{
 					registryKey = registryKey.CreateSubKey(subkey);
 				}
-				// The first missing name throws and ends the loop, so the names after it are not
-				// deleted.
+				// A missing name is passed over, so the names after it are still deleted.
 				foreach (string name in names)
 				{
-					registryKey.DeleteValue(name);
+					registryKey.DeleteValue(name, false);
 				}
 			}
 			catch (Exception ex)

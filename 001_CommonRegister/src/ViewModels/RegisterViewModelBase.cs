@@ -165,19 +165,19 @@ namespace CommonRegister.ViewModels
         /// <param name="func"></param>
         private void SingleThreadRun(Func<int> func)
         {
-            // This check runs on the calling thread while IsRunning is set inside the task, so two
-            // calls close together can both get past it.
+            // The check and the setting of IsRunning both run on the calling thread, so a second
+            // call close behind the first is turned away.
             if (ViewData.IsRunning)
             {
                 LogHelper.WriteLog("线程中单步方法操作【" + func.Method.Name + "】不能同时执行;[当前VM：" + GetType().Name + "]");
                 return;
             }
+            ViewData.IsRunning = true;
 
             Task.Factory.StartNew(() =>
             {
                 // Flags are reset at the start of each run so a stop request from an earlier run
                 // does not cancel this one.
-                ViewData.IsRunning = true;
                 ViewData.IsStopping = false;
                 ViewData.ResultValue = 0;
                 int res = 0;

@@ -22,6 +22,10 @@ namespace CommonRegister.ViewModels.NewRegister
             // Skips the call while a permissions load is already running, so repeated requests
             // start no second load.
             if (!ViewData.IsGettingPermission)
+            {
+                // Set before the background work is queued, so a request close behind this one
+                // is already turned away by the guard above.
+                ViewData.IsGettingPermission = true;
                 MultiThreadRun(
                     CommonRegister.Enums.EnumCommonRegisterOperateType.GetPermissions,
                     () =>
@@ -29,9 +33,6 @@ namespace CommonRegister.ViewModels.NewRegister
                         var startStopwatch =
                             new Stopwatch();
                         startStopwatch.Start();
-                        // Set inside the background work, not before it is queued, so the guard
-                        // above only holds once this line has run.
-                        ViewData.IsGettingPermission = true;
                         var request =
                             HttpClientHelper.GetInfo
                             <AccountPermissionsResponseData>(
@@ -68,6 +69,7 @@ namespace CommonRegister.ViewModels.NewRegister
                         return request;
                     },
                     null);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -76,6 +78,9 @@ namespace CommonRegister.ViewModels.NewRegister
             // Skips the call while an orders load is already running, so repeated requests start
             // no second load.
             if (!ViewData.IsGettingOrders)
+            {
+                // Set before the background work is queued, as for the permissions.
+                ViewData.IsGettingOrders = true;
                 MultiThreadRun(
                     CommonRegister.Enums.EnumCommonRegisterOperateType.GetOrders,
                     () =>
@@ -83,7 +88,6 @@ namespace CommonRegister.ViewModels.NewRegister
                         var startStopwatch =
                             new Stopwatch();
                         startStopwatch.Start();
-                        ViewData.IsGettingOrders = true;
                         var request =
                             HttpClientHelper.GetInfo
                             <AccountOrdersResponseData>(
@@ -126,6 +130,7 @@ namespace CommonRegister.ViewModels.NewRegister
                         return request;
                     },
                     null);
+            }
         }
     }
 }

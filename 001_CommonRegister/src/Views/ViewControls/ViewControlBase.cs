@@ -63,15 +63,20 @@ namespace CommonRegister.Views.ViewControls
 
         private static void NotifyEveryView(Action<ViewControlBase> act)
         {
-            // The loop re-reads Count each pass and takes no lock, so a view added or removed
-            // while a notification is going out can be skipped or reached twice.
-            for (int i = 0; i < _lstLoadedView.Count; i++)
+            // The loop walks a copy taken under the lock, so a view added or removed while a
+            // notification is going out is neither skipped nor reached twice.
+            List<ViewControlBase> views;
+            lock (lockobj)
+            {
+                views = new List<ViewControlBase>(_lstLoadedView);
+            }
+            for (int i = 0; i < views.Count; i++)
             {
                 // A failure in one view is swallowed so that the remaining views still get the
                 // notification.
                 try
                 {
-                    var view = _lstLoadedView[i];
+                    var view = views[i];
                     act?.Invoke(view);
                 }
                 catch (Exception)
