@@ -12,7 +12,7 @@ namespace CommonRegisterTests
     /// <summary>HttpClientHelper's core (Post/Get prefix NewRegisterBuyHelper.AccountDomain, whose class needs WPF).</summary>
     public class HttpClientHelperTests
     {
-        static int FreePort()
+        internal static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();

@@ -1,7 +1,11 @@
 using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
 using IxdeNia.Helpers.Context;
 using IxdeNia.Services;
 using StandInServer;
+using CommonRegisterTests;
 using Xunit;
 
 namespace Tests.Server
@@ -24,6 +28,26 @@ namespace Tests.Server
             Assert.Equal(new[] { 11, 12 }, combos.Select(c => c.Id));
             Assert.Equal(1, combos[0].Recommend);
             Assert.Equal(new[] { 1, 2 }, combos[0].PaymentMethods.Select(p => p.Type));
+
+            // an answer of JSON null leaves the list empty, not null
+            PurchaseApi.HttpUrl = $"http://127.0.0.1:{HttpClientHelperTests.FreePort()}/";
+            var listener = new HttpListener();
+            listener.Prefixes.Add(PurchaseApi.HttpUrl);
+            listener.Start();
+            Task.Run(() =>
+            {
+                var ctx = listener.GetContext();
+                ctx.Response.OutputStream.Write(Encoding.UTF8.GetBytes("null"), 0, 4);
+                ctx.Response.Close();
+            });
+            try
+            {
+                Assert.Empty(ProductComboServer.GetInstance()._getCombos);
+            }
+            finally
+            {
+                listener.Close();
+            }
         }
 
         [Fact]

@@ -213,9 +213,8 @@ namespace IxdeNia.Helpers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetTwoLevelText(string color)
         {
-            // This shares TextBoxPhoneFoucsForeColor with SetComboTextBoxPhoneFouseColor, which
-            // stores a brush instead of a Color.
-            AidedBase.ResetResource("TextBoxPhoneFoucsForeColor", AidedBase.GetStrColor(color));
+            // Second-level texts have a Color key of their own, as the first level has ComboTextColor.
+            AidedBase.ResetResource("ComboTwoLevelTextColor", AidedBase.GetStrColor(color));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetPromptAndIocn(string color)
@@ -500,14 +499,13 @@ namespace IxdeNia.Helpers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetComboTextBoxPhoneBackColor(string color)
         {
-            // This key is also written by SetComboTextBoxPhoneBrushColor. Calling both leaves only
-            // the later value.
-            AidedBase.ResetResource("TextBoxPhoneForeColor", AidedBase.GetColorBrush(color));
+            // The background has a key of its own, so the border colour set by
+            // SetComboTextBoxPhoneBrushColor stays.
+            AidedBase.ResetResource("TextBoxPhoneBackColor", AidedBase.GetColorBrush(color));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetComboTextBoxPhoneBrushColor(string color)
         {
-            // This writes the same TextBoxPhoneForeColor key as SetComboTextBoxPhoneBackColor.
             AidedBase.ResetResource("TextBoxPhoneForeColor", AidedBase.GetColorBrush(color));
         }
 
@@ -519,8 +517,6 @@ namespace IxdeNia.Helpers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetComboTextBoxPhoneFouseColor(string color)
         {
-            // This key is also written by SetTwoLevelText, but that setter stores a Color, while
-            // this one stores a brush. The last call decides both the value and its type.
             AidedBase.ResetResource("TextBoxPhoneFoucsForeColor", AidedBase.GetColorBrush(color));
         }
 

@@ -90,7 +90,8 @@ namespace IxdeNia.Services
                 }
                 if (!string.IsNullOrEmpty(resultJson))
                 {
-                    this._getCombos = JsonConvert.DeserializeObject<List<Combo>>(resultJson);
+                    // A JSON null answer keeps the empty list.
+                    this._getCombos = JsonConvert.DeserializeObject<List<Combo>>(resultJson) ?? new List<Combo>();
                 }
 
                 // The completion message is logged only when more than one plan arrives, so a

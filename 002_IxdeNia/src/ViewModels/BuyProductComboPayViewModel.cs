@@ -25,6 +25,8 @@ namespace IxdeNia.ViewModels
         private Window _thisWin = null;
         //停止刷新标志位
         private bool _isStopFlag = false;
+        //轮询轮次：刷新二维码开始新一轮后，旧的轮询线程醒来即退出
+        private int _pollingRound = 0;
         //二维码过期线程
         private Timer _flushQRCodeTimer = null;
         //订单获取超时精确时间监控
@@ -598,6 +600,7 @@ namespace IxdeNia.ViewModels
                 _timeoutWatcher = new Stopwatch();
                 _timeoutWatcher.Start();
                 _isStopFlag = false;
+                int round = ++_pollingRound;
 
                 Task.Factory.StartNew(() =>
                 {
@@ -616,10 +619,10 @@ namespace IxdeNia.ViewModels
                         //休眠5秒
                         System.Threading.Thread.Sleep(5000);
                         //如果停止标示位激活关闭轮询线程
-                        if (_isStopFlag == true) return;
+                        if (_isStopFlag == true || round != _pollingRound) return;
                         //发送请求
                         status = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
-                        if (_isStopFlag == true) return;
+                        if (_isStopFlag == true || round != _pollingRound) return;
 
                         //检测网络问题
                         if (status == "-1" || status == "")
@@ -632,9 +635,9 @@ namespace IxdeNia.ViewModels
                         //支付超时后再次确认订单状态
                         if (status == "支付超时")
                         {
-                            if (_isStopFlag == true) return;
+                            if (_isStopFlag == true || round != _pollingRound) return;
                             status = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
-                            if (_isStopFlag == true) return;
+                            if (_isStopFlag == true || round != _pollingRound) return;
                         }
                         //关闭线程销毁资源
                         if (status == "支付超时")

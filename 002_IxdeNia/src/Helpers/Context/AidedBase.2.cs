@@ -225,8 +225,9 @@ namespace IxdeNia.Helpers.Context
             string info = string.Empty;
             try
             {
-                ManagementClass wmi = new ManagementClass("Win32_OperatingSystem");
-                foreach (ManagementObject mo in wmi.GetInstances())
+                using ManagementClass wmi = new ManagementClass("Win32_OperatingSystem");
+                using ManagementObjectCollection instances = wmi.GetInstances();
+                foreach (ManagementObject mo in instances)
                 {
                     // Each instance overwrites the result, so the last operating system instance
                     // wins. The WMI Name value holds the caption before the first '|', and only
@@ -250,10 +251,11 @@ namespace IxdeNia.Helpers.Context
             string info = string.Empty;
             try
             {
-                ManagementObjectSearcher wmi = new ManagementObjectSearcher("Select NumberOfCores from Win32_Processor"); // 核心数
+                using ManagementObjectSearcher wmi = new ManagementObjectSearcher("Select NumberOfCores from Win32_Processor"); // 核心数
+                using ManagementObjectCollection cores = wmi.Get();
                 // The core count is queried, but the result is discarded and never reaches the
                 // returned string.
-                wmi.Get().Cast<ManagementObject>().Select(mo => mo.GetPropertyValue("NumberOfCores")).FirstOrDefault();
+                cores.Cast<ManagementObject>().Select(mo => mo.GetPropertyValue("NumberOfCores")).FirstOrDefault();
                 // The result is only the bitness label, "x64" or "x86"; on failure it falls back
                 // to "x32", which neither branch here produces.
                 info = ((Environment.Is64BitOperatingSystem == true) ? "x64" : "x86");

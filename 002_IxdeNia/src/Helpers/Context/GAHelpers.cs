@@ -128,9 +128,10 @@ namespace IxdeNia.Helpers.Context
             }
             catch (Exception e)
             {
-                // This runs only when the exception comes from within the using block; an
+                // The using block has already closed the stream when the exception comes from
+                // within it, so only a stream still open is flushed and closed here; an
                 // exception thrown earlier leaves file null and skips this step.
-                if (file != null)
+                if (file != null && file.CanWrite)
                 {
                     file.Flush();
                     file.Close();
