@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows;
 using CommonRegister.Models;
 using CommonRegister.ViewModels;
-using TorreNix.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Zip;
 using CommonRegister.Views;
 

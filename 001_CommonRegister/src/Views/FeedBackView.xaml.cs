@@ -12,7 +12,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using TorreNix.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace CommonRegister.Views

@@ -1,6 +1,4 @@
-using ICSharpCode.SharpZipLib.Zip.Compression;
-
-namespace TorreNix.SharpZipLib.Zip.Compression
+namespace ICSharpCode.SharpZipLib.Zip.Compression
 {
     /// <summary>
     /// This class stores the pending output of the Deflater.
