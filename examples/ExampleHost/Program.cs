@@ -48,7 +48,7 @@ namespace ExampleHost
             string[] devices = { Environment.MachineName };
             var panel = new StackPanel { Margin = new Thickness(20) };
             var win = new Window { Title = "Example host", Width = 320, SizeToContent = SizeToContent.Height, Content = panel };
-            void Add(string text, Action open) { var b = new Button { Content = text, Margin = new Thickness(4) }; b.Click += (s, e) => open(); panel.Children.Add(b); }
+            void Add(string text, Action open) { var button = new Button { Content = text, Margin = new Thickness(4) }; button.Click += (s, e) => open(); panel.Children.Add(button); }
             Add("旧版注册 RegisterHelper.ShowReigster", () => RegisterHelper.ShowReigster(culture, "Example", win));
             Add("旧版设备数 RegisterHelper.IsExceedDeviceLimit", () =>
             {

@@ -18,7 +18,7 @@ namespace CommonRegisterTests
         }
 
         [Fact]
-        public void PermissionsRequestedTwiceQuicklyLoadOnce()   // J5
+        public void PermissionsRequestedTwiceQuicklyLoadOnce()
         {
             var log = new LogLines();
             Internal.Call("Helpers.LogHelper", "InitLogger", log);

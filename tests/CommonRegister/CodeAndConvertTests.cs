@@ -27,16 +27,16 @@ namespace CommonRegisterTests
         [Fact]
         public void ServerCodesMapToTheResultCodesTheViewModelsCompare()
         {
-            Assert.Equal(0, Convert("ConvertHttpCode", 200));
-            Assert.Equal(200011, Convert("ConvertHttpCode", 104));     // e-mail field flagged
-            Assert.Equal(200007, Convert("ConvertHttpCode", 401102));  // code field flagged
-            Assert.Equal(200014, Convert("ConvertHttpCode", 401521));  // account wiped
-            Assert.Equal(200016, Convert("ConvertHttpCode", 401525));  // device-limit dialog
+            Assert.Equal((int)EnumResultType.Success, Convert("ConvertHttpCode", 200));
+            Assert.Equal((int)EnumResultType.EmailError, Convert("ConvertHttpCode", 104));     // e-mail field flagged
+            Assert.Equal((int)EnumResultType.VertifyCodeError, Convert("ConvertHttpCode", 401102));  // code field flagged
+            Assert.Equal((int)EnumResultType.AccountBlackList, Convert("ConvertHttpCode", 401521));  // account wiped
+            Assert.Equal((int)EnumResultType.DeviceLimited, Convert("ConvertHttpCode", 401525));  // device-limit dialog
             Assert.Equal(EnumResultType.UnkownException, Convert("ConvertHttpCodeToResultType", 999));
         }
 
         [Fact]
-        public void LogonInfoWrittenForTheToolkitIsEncryptedReadsBackAndIsCleared()   // J9
+        public void LogonInfoWrittenForTheToolkitIsEncryptedReadsBackAndIsCleared()
         {
             const string keypath = @"SOFTWARE\CommonRegisterTests";
             var name = (string)Internal.Get("HelpersInternal.RegEditHelper", "ReginfoKey");
@@ -52,7 +52,7 @@ namespace CommonRegisterTests
         }
 
         [Fact]
-        public void DevicesAreKeptUnderEncryptedNamesAndReadBack()   // J6's local device list
+        public void DevicesAreKeptUnderEncryptedNamesAndReadBack()
         {
             const string path = @"SOFTWARE\CommonRegisterTests";
             object Devices(bool crypto) => Internal.Call("HelpersInternal.RegEditHelper", "GetRegistryDevices", path, "uid", crypto);

@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using CommonRegister.Enums;
 using CommonRegister.Models.HttpJsons;
 using Xunit;
 
@@ -14,10 +15,10 @@ namespace CommonRegisterTests
     {
         internal static int FreePort()
         {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
             return port;
         }
 
@@ -30,7 +31,7 @@ namespace CommonRegisterTests
             int calls = 0;
             DeviceQueryRequestData data = new DeviceQueryRequestData();
             int result = Send("GET", $"http://127.0.0.1:{FreePort()}/api/device/query", null, d => { calls++; data = d; }, null, false);
-            Assert.Equal(200009, result);   // EnumResultType.NetworkError
+            Assert.Equal((int)EnumResultType.NetworkError, result);
             Assert.Equal(1, calls);
             Assert.Null(data);
         }
@@ -60,10 +61,10 @@ namespace CommonRegisterTests
             {
                 var headers = new Dictionary<string, string> { { "Authorization", "Bearer tok" } };
                 DeviceQueryRequestData data = null;
-                Assert.Equal(0, Send("POST", prefix + "ok", new { devices = new[] { "d1" } }, d => data = d, headers, true));
+                Assert.Equal((int)EnumResultType.Success, Send("POST", prefix + "ok", new { devices = new[] { "d1" } }, d => data = d, headers, true));
                 Assert.Equal(new[] { "d1" }, data.devices);
                 Assert.Equal("Bearer tok", auth);
-                Assert.Equal(200014, Send("GET", prefix + "refuse", null, d => data = d, null, false));
+                Assert.Equal((int)EnumResultType.AccountBlackList, Send("GET", prefix + "refuse", null, d => data = d, null, false));
                 Assert.Null(data);
             }
             finally

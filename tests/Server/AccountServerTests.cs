@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Server
 {
-    // J4-J6 against the stand-in account service (the licence server: it always refuses), through HttpClientHelper's
+    // Log-on against the stand-in account service (the licence server: it always refuses), through HttpClientHelper's
     // core: NewRegisterBuyHelper and LogonViewModel hold WPF-typed statics, which Mono cannot load.
     public class AccountServerTests : IClassFixture<ServerFixture>
     {

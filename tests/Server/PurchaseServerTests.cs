@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests.Server
 {
-    // K2-K4 through IxdeNia's own services against the stand-in purchase service (billing).
+    // Price list, verify code and order through IxdeNia's own services against the stand-in purchase service (billing).
     [Collection("PurchaseApi")]
     public class PurchaseServerTests : IClassFixture<ServerFixture>
     {
