@@ -198,7 +198,7 @@ namespace IxdeNia.ViewModels
             get
             {
                 // A new command object is built on every read of this property.
-                return new RelayCommand<Window>((p) =>
+                return new RelayCommand<Window>((window) =>
                 {
                     GAHelpers.GACloseBuyDialog("关闭窗口");
                     // The worker is aborted before the window closes, so a late registration
@@ -208,7 +208,7 @@ namespace IxdeNia.ViewModels
                         activationThread.Abort();
                     }
 
-                    p.Close();
+                    window.Close();
                 });
             }
         }
@@ -334,7 +334,7 @@ namespace IxdeNia.ViewModels
         {
             get
             {
-                return new RelayCommand<Window>((p) =>
+                return new RelayCommand<Window>((window) =>
                 {
                     GAHelpers.GAActivateClicks();
                     // Sent as a close event, the same as the plain close command.
@@ -345,7 +345,7 @@ namespace IxdeNia.ViewModels
                     }
                     // The purchase window closes before the e-mail and code are passed on. If no
                     // registration port is set, nothing is passed on.
-                    p.Close();
+                    window.Close();
                     if (AidedBase.RegistersPort == null)
                     {
                         return;
@@ -497,38 +497,38 @@ namespace IxdeNia.ViewModels
         {
             // Builds one "label: value" line per field in a fixed order and skips null or empty
             // fields. If every field is empty, it returns an empty string.
-            string str = "";
+            string content = "";
             if (!string.IsNullOrEmpty(CustomOid))
             {
-                str = str + "订单: " + CustomOid + Environment.NewLine;
+                content = content + "订单: " + CustomOid + Environment.NewLine;
             }
             if (!string.IsNullOrEmpty(GoodsName))
             {
-                str = str + "商品: " + GoodsName + Environment.NewLine;
+                content = content + "商品: " + GoodsName + Environment.NewLine;
             }
             // The quantity string is never empty, so this line is always added, including "数量: 0"
             // when there is no item.
             if (!string.IsNullOrEmpty(Quantity.ToString()))
             {
-                str = str + "数量: " + Quantity.ToString() + Environment.NewLine;
+                content = content + "数量: " + Quantity.ToString() + Environment.NewLine;
             }
             if (!string.IsNullOrEmpty(Phone))
             {
-                str = str + "手机号: " + Phone + Environment.NewLine;
+                content = content + "手机号: " + Phone + Environment.NewLine;
             }
             if (!string.IsNullOrEmpty(Amount))
             {
-                str = str + "订单金额: " + Amount + Environment.NewLine;
+                content = content + "订单金额: " + Amount + Environment.NewLine;
             }
             if (!string.IsNullOrEmpty(Email))
             {
-                str = str + "邮箱: " + Email + Environment.NewLine;
+                content = content + "邮箱: " + Email + Environment.NewLine;
             }
             if (!string.IsNullOrEmpty(RegCode))
             {
-                str = str + "激活码: " + RegCode + Environment.NewLine;
+                content = content + "激活码: " + RegCode + Environment.NewLine;
             }
-            return str;
+            return content;
         }
     }
 }

@@ -32,7 +32,7 @@ namespace IxdeNia.ViewModels
         //订单获取超时精确时间监控
         private Stopwatch _timeoutWatcher = null;
         //支付开始时间
-        private DateTime _dateTime = DateTime.Now;
+        private DateTime _payStartTime = DateTime.Now;
         //订单对象令牌
         private string _orderToken = "";
 
@@ -260,7 +260,7 @@ namespace IxdeNia.ViewModels
         {
             get
             {
-                return new RelayCommand<Window>((p) => {
+                return new RelayCommand<Window>((window) => {
 
                     //未超时的情况下采集支付失败原因
                     if (_isStopFlag == false) GAHelpers.GAPayFailedReason("支付未完成_PayNotCompleted");
@@ -268,7 +268,7 @@ namespace IxdeNia.ViewModels
                     DestroyTimerResource();
                     //关闭GA采集
                     GAHelpers.GACloseBuyDialog("支付取消_PayCancelButtonClicks");
-                    p.Close();
+                    window.Close();
 
                 });
             }
@@ -338,7 +338,7 @@ namespace IxdeNia.ViewModels
         {
             get
             {
-                return new RelayCommand<Window>((p) =>
+                return new RelayCommand<Window>((window) =>
                 {
                     try
                     {
@@ -346,7 +346,7 @@ namespace IxdeNia.ViewModels
                         //打开掩盖层
                         IsWinMaskShow = true;
                         //防止修改有效期导致
-                        if (TSChinesePurchaseBaseHelper.ShowMassageDialog(p, "重新选择商品窗体") == false)
+                        if (TSChinesePurchaseBaseHelper.ShowMassageDialog(window, "重新选择商品窗体") == false)
                         {
                             //采集取消重新选择商品
                             GAHelpers.GAReturnButtonClicks("支付返回取消_ReturnCancelClicks");
@@ -363,7 +363,7 @@ namespace IxdeNia.ViewModels
                         // went back.
                         DestroyTimerResource();
                         //关闭支付页面
-                        p.Close();
+                        window.Close();
                         //清空GA地址数据
                         AidedBase.OldParamenter = new Dictionary<string, string>();
                         //打开购买商品页面
@@ -468,9 +468,8 @@ namespace IxdeNia.ViewModels
             {
 
                 //初始化请求对象（Base64文本）
-                string base64 = body;
-                int startIntInt;
-                if (string.IsNullOrEmpty(base64) == true)
+                int dataStart;
+                if (string.IsNullOrEmpty(body) == true)
                 {
                     bytes = new byte[0];
                     return bytes;
@@ -479,10 +478,10 @@ namespace IxdeNia.ViewModels
                 // The data after the first comma, skipping two more characters, is taken as
                 // Base64. If there is no comma, IndexOf gives -1 and the start becomes 2. A string
                 // shorter than the start throws and falls to the catch.
-                startIntInt = base64.IndexOf(",") + 3;
+                dataStart = body.IndexOf(",") + 3;
 
-                string inthex = base64.Substring(startIntInt, base64.Length - startIntInt);
-                bytes = Convert.FromBase64String(inthex);
+                string base64Data = body.Substring(dataStart, body.Length - dataStart);
+                bytes = Convert.FromBase64String(base64Data);
             }
             catch (Exception e)
             {
@@ -502,7 +501,7 @@ namespace IxdeNia.ViewModels
         {
             try
             {
-                _dateTime = DateTime.Now;
+                _payStartTime = DateTime.Now;
                 // Each call makes a new timer and keeps no link to the old one; the old one is
                 // stopped only if DestroyTimerResource ran before this call.
                 _flushQRCodeTimer = new Timer();
@@ -510,7 +509,7 @@ namespace IxdeNia.ViewModels
                 // Interval is 5 minutes, 300000 ms. AutoReset is true, but the handler calls
                 // DestroyTimerResource, which stops the timer, so it fires only once per code.
                 _flushQRCodeTimer.Interval = 1000 * 60 * 5;
-                _flushQRCodeTimer.Elapsed += (o, p) =>
+                _flushQRCodeTimer.Elapsed += (sender, e) =>
                 {
                     if (AidedBase.LogProt != null)
                         AidedBase.LogProt.Info($"标题文档 _flushQRCodeTimer");
@@ -662,7 +661,7 @@ namespace IxdeNia.ViewModels
                             int orderType = PayYesOrderDetailSever.OrderInformation?.PlatformType == 1 ? 1 : 2;
                             string alipayOrWechatPaySucess = orderType == 1 ? "支付宝付款成功" : "微信付款成功";
                             GAHelpers.GAPaymentMethodOfSuc(alipayOrWechatPaySucess);
-                            GAHelpers.GAPaySucTime(_dateTime);
+                            GAHelpers.GAPaySucTime(_payStartTime);
                             DestroyTimerResource();
                             //关闭支付窗口并显示订单信息
                             Application.Current.Dispatcher.Invoke(() =>

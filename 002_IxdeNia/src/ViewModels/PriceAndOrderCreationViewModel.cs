@@ -166,7 +166,7 @@ namespace IxdeNia.ViewModels
         /// <summary>
         /// 当前记录第N套餐
         /// </summary>
-        private int _urrentListPage;
+        private int _currentListPage;
 
         /// <summary>
         /// 页码按钮可点击状态切换
@@ -530,10 +530,10 @@ namespace IxdeNia.ViewModels
         /// </summary>
         public int CurrentListPage
         {
-            get { return _urrentListPage; }
+            get { return _currentListPage; }
             set 
             {
-                _urrentListPage = value;
+                _currentListPage = value;
                 OnPropertyChanged("CurrentListPage");
             }
         }
@@ -744,7 +744,7 @@ namespace IxdeNia.ViewModels
         {
             get
             {
-                return new RelayCommand<Window>((p) =>
+                return new RelayCommand<Window>((window) =>
                 {
                     // The load is cancelled and the countdown stopped before the close event is
                     // reported and the window closes.
@@ -755,7 +755,7 @@ namespace IxdeNia.ViewModels
                     //GA数据收集：点击“关闭”按钮
                     GAHelpers.GACloseBuyDialog("click");
                     //关闭当前窗口即组合/产品详情和下单购买（详情框）。
-                    p.Close();
+                    window.Close();
                 });
             }
         }
@@ -851,13 +851,13 @@ namespace IxdeNia.ViewModels
         {
             get
             {
-                return new RelayCommand<int>((q) =>
+                return new RelayCommand<int>((page) =>
                 {
                     AidedBase.LogProt?.Info("点击列表界面切换动画", new object[0]);
 
                     // Non-positive page numbers, and calls made while an arrow command is in
                     // progress, are ignored.
-                    if (q <= 0 || !_isSelectedPage)
+                    if (page <= 0 || !_isSelectedPage)
                     {
                         return;
                     }
@@ -873,14 +873,14 @@ namespace IxdeNia.ViewModels
                     _isFristPage = false;
 
                     //当点击右方那么向右移动
-                    if (q > _currentPage && q <= _maxPage)
+                    if (page > _currentPage && page <= _maxPage)
                     {
-                        RightPageChoose(q);
+                        RightPageChoose(page);
                     }
                     //当点击左方那么向左移动
-                    if (q < _currentPage) 
+                    if (page < _currentPage) 
                     {
-                        LeftPageChoose(q);
+                        LeftPageChoose(page);
                     }
                 });
             }
@@ -928,12 +928,12 @@ namespace IxdeNia.ViewModels
         {
             get
             {
-                return new RelayCommand<TextBox>((p) => 
+                return new RelayCommand<TextBox>((textBox) => 
                 {
                     // Focus is cleared first so the box gets a fresh focus, which raises its focus
                     // events again.
                     Keyboard.ClearFocus();
-                    p.Focus();
+                    textBox.Focus();
                 });
             }
         }
@@ -1025,10 +1025,10 @@ namespace IxdeNia.ViewModels
         {
             get
             {
-                return new RelayCommand<Window>((p) =>
+                return new RelayCommand<Window>((window) =>
                 {
                     AidedBase.LogProt?.Info("点击提交", new object[0]);
-                    SubmitBuyInformation(p);
+                    SubmitBuyInformation(window);
                 });
             }
         }
@@ -1064,10 +1064,10 @@ namespace IxdeNia.ViewModels
                 System.Threading.Tasks.Task.Factory.StartNew((cancelTokenSource) =>
                 {
                     //获取数据源 
-                    var _combo = ProductComboServer.GetInstance()._getCombos;
+                    var combos = ProductComboServer.GetInstance()._getCombos;
                     // With no combos, the Refresh toast stays up and IsEnabledSubmitBtn is never
                     // set, so buying stays disabled.
-                    if (_combo.Count <= 0)
+                    if (combos.Count <= 0)
                     {
                         //没有获取到数据时显示刷新界面
                         CurrentModeType = ToastType.Refresh;
@@ -1085,7 +1085,7 @@ namespace IxdeNia.ViewModels
                     try
                     {
                         //默认选中推荐的套餐
-                        foreach (var combo in _combo)
+                        foreach (var combo in combos)
                         {
                             // Every combo flagged as recommended is checked. The purchase later
                             // uses the first checked one in list order.
@@ -1097,8 +1097,8 @@ namespace IxdeNia.ViewModels
                         // Page count is the ceiling of the combo count over 3 per page. For
                         // example, 7 combos give 3 pages and 6 give 2. The count is never 0 here,
                         // because an empty list returned above.
-                        _maxPage = _combo.Count % 3 > 0 ? _combo.Count / 3 + 1 : _combo.Count / 3;
-                        IsRightSwitch = _maxPage > 1 ? true : false;
+                        _maxPage = combos.Count % 3 > 0 ? combos.Count / 3 + 1 : combos.Count / 3;
+                        IsRightSwitch = _maxPage > 1;
                         // One page entry per page number, starting at 1, matching the one-based
                         // _currentPage.
                         for (int i = 1; i <= _maxPage; i++)
@@ -1116,7 +1116,7 @@ namespace IxdeNia.ViewModels
                     // The list views are filled from this background task, so the collections used
                     // must accept cross-thread writes.
                     IsProductCombosDefault = false;
-                    GetProductCombos.AddRange(_combo);
+                    GetProductCombos.AddRange(combos);
 
                     //获取切换页数：当数据数量大于3的时候才可以使用该按钮
                     _productListLenght = GetProductCombos.Count;
@@ -1136,8 +1136,8 @@ namespace IxdeNia.ViewModels
         /// <summary>
         /// 当点击左方那么向左移动
         /// </summary>
-        /// <param name="pageCounts">要向左移动到的页码</param>
-        public void LeftPageChoose(int pageCounts) 
+        /// <param name="targetPage">要向左移动到的页码</param>
+        public void LeftPageChoose(int targetPage) 
         {
             try
             {               
@@ -1148,30 +1148,30 @@ namespace IxdeNia.ViewModels
                 // combos, _maxPage 3, going from page 3 to 2: |2-3+1|*3 + |7-2*3| = 0 + 1, so 1
                 // unit. Going from page 2 to 1: |(1-2)*3| gives 3 units. Math.Abs makes the result
                 // positive, and the loop below adds it to the margin.
-                var marginValue = Math.Abs((_maxPage == _currentPage ? (Math.Abs((pageCounts - _currentPage + 1)) * 3) + Math.Abs(_productListLenght - (_maxPage - 1) * 3) : (pageCounts - _currentPage) * 3) * _marginNumber);
+                var marginValue = Math.Abs((_maxPage == _currentPage ? (Math.Abs((targetPage - _currentPage + 1)) * 3) + Math.Abs(_productListLenght - (_maxPage - 1) * 3) : (targetPage - _currentPage) * 3) * _marginNumber);
 
                 Task.Factory.StartNew(() =>
                 {
                     // The move is split into 8 equal steps, 30 ms apart, for about 240 ms in
                     // total. Each step is applied through the Dispatcher because CurrentMargin is
                     // bound to the UI.
-                    var num = marginValue / 8.0;
+                    var step = marginValue / 8.0;
                     for (int i = 0; i < 8; i++)
                     {
                         Thread.Sleep(30);
                         Application.Current.Dispatcher.Invoke(() =>
                         {
                             //界面显示上一页
-                            CurrentMargin = new Thickness(CurrentMargin.Left + num, 0, 0, 0);
+                            CurrentMargin = new Thickness(CurrentMargin.Left + step, 0, 0, 0);
                         });
                     }
 
                     // CurrentListPage is zero-based for the view, while _currentPage is one-based.
                     // Both are updated only after the animation finishes.
-                    CurrentListPage = pageCounts - 1;
-                    _currentPage = pageCounts;
+                    CurrentListPage = targetPage - 1;
+                    _currentPage = targetPage;
 
-                    if (pageCounts == 1)
+                    if (targetPage == 1)
                     {
                         IsLeftSwitch = false;
                         IsRightSwitch = true;
@@ -1191,8 +1191,8 @@ namespace IxdeNia.ViewModels
         /// <summary>
         /// 当点击右方那么向右移动
         /// </summary>
-        /// <param name="pageCounts">要向右移动到的页码</param>
-        public void RightPageChoose(int pageCounts) 
+        /// <param name="targetPage">要向右移动到的页码</param>
+        public void RightPageChoose(int targetPage) 
         {
             try
             {
@@ -1203,26 +1203,26 @@ namespace IxdeNia.ViewModels
                 // to 3: 9-7 > 0, so 7-2*3 + (3-1-1)*3 = 1 + 3 = 4 units. From page 1 to 2: 6-7 is
                 // not > 0, so (2-1)*3 = 3 units. This must stay the mirror of the left formula, or
                 // the margin drifts after a round trip.
-                var marginValue = (pageCounts * 3 - _productListLenght > 0 ? _productListLenght - (pageCounts - 1) * 3 + (pageCounts - _currentPage - 1) * 3 : (pageCounts - _currentPage) * 3) * _marginNumber;
+                var marginValue = (targetPage * 3 - _productListLenght > 0 ? _productListLenght - (targetPage - 1) * 3 + (targetPage - _currentPage - 1) * 3 : (targetPage - _currentPage) * 3) * _marginNumber;
 
                 Task.Factory.StartNew(() => 
                 {
-                    var num = marginValue / 8.0;
+                    var step = marginValue / 8.0;
                     for (int i = 0; i < 8; i++)
                     {
                         Thread.Sleep(30);
                         Application.Current.Dispatcher.Invoke(() =>
                         {
-                            CurrentMargin = new Thickness(CurrentMargin.Left - num, 0, 0, 0);
+                            CurrentMargin = new Thickness(CurrentMargin.Left - step, 0, 0, 0);
                         });
                     }
 
                     // Any successful rightward move leaves at least one page to the left, so the
                     // left arrow is always shown.
                     IsLeftSwitch = true;
-                    CurrentListPage = pageCounts - 1;
-                    _currentPage = pageCounts;
-                    if (pageCounts == _maxPage) 
+                    CurrentListPage = targetPage - 1;
+                    _currentPage = targetPage;
+                    if (targetPage == _maxPage) 
                     {
                         IsRightSwitch = false;
                     }                
@@ -1667,19 +1667,19 @@ namespace IxdeNia.ViewModels
             {
                 // One-based position of the chosen combo in the list. The third combo gives 3. If
                 // its Id is not found, the result is the count plus one.
-                var num = 1;
+                var position = 1;
                 foreach (var item in GetProductCombos)
                 {
                     if (item.Id == combo.Id)
                     {
                         break;
                     }
-                    num++;
+                    position++;
                 }
 
                 // Four slash-separated fields that AidedBase splits back apart. For example
                 // "3/1/True/Discount Code". An empty discount code reports "Promotion Code".
-                AidedBase.HttpComboGA = $"{num}/{combo.Recommend}/{combo.IsSupportRenewal}/{( string.IsNullOrEmpty(DiscountCode)? "Promotion Code":"Discount Code")}";
+                AidedBase.HttpComboGA = $"{position}/{combo.Recommend}/{combo.IsSupportRenewal}/{( string.IsNullOrEmpty(DiscountCode)? "Promotion Code":"Discount Code")}";
 
             }
             catch (System.Exception ex)
@@ -1734,7 +1734,7 @@ namespace IxdeNia.ViewModels
                 // Inputs shorter than two characters make Substring throw. They are logged and
                 // returned unchanged.
                 AidedBase.LogProt?.Error("去除手机国家前数值", ex);
-                return data = phone;
+                return phone;
             }
         }
 
@@ -1750,8 +1750,7 @@ namespace IxdeNia.ViewModels
             // Runs on a thread-pool thread each second. It never lowers the count below 0.
             if (IsVerifyCodeTime >= 1)
             {
-                var num = IsVerifyCodeTime;
-                IsVerifyCodeTime = num - 1;
+                IsVerifyCodeTime--;
             }
 
             // At 0 the button returns to its send state and the timer stops until the next send

@@ -26,13 +26,13 @@ namespace IxdeNia.Views.LinkText
             this.Close();
         }
 
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void Cancel_Click(object sender, RoutedEventArgs e)
         {
             // Cancel and No return false. OK and Yes return true.
             this.DialogResult = false;
             this.Close();
         }
-        private void Button_Click_1(object sender, RoutedEventArgs e)
+        private void Ok_Click(object sender, RoutedEventArgs e)
         {
             // Under ShowDialog, setting DialogResult already closes the window, so the following
             // Close is redundant.
