@@ -27,7 +27,7 @@ namespace CommonRegister.Helpers
         /// Backing field for IsLogTest, which enables WriteTime and turns off exception
         /// de-duplication.
         /// </summary>
-        private static bool mi = false;
+        private static bool _isLogTest = false;
         /// <summary>
         /// 上一次的出错信息
         /// </summary>
@@ -43,11 +43,11 @@ namespace CommonRegister.Helpers
         {
             get
             {
-                return mi;
+                return _isLogTest;
             }
             set
             {
-                mi = value;
+                _isLogTest = value;
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -35,14 +35,14 @@ namespace CommonRegister.Helpers
         /// Holds the window that CloseRegisterWin closes; it stays null until something assigns
         /// CurrentRegisterWin.
         /// </summary>
-        private static Window mj = null;//用于关闭购买窗口
+        private static Window _currentRegisterWin = null;//用于关闭购买窗口
 
         internal static Window CurrentRegisterWin
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return mj; }
+            get { return _currentRegisterWin; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { mj = value; }
+            set { _currentRegisterWin = value; }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         static NewRegisterBuyHelper()
@@ -302,15 +302,15 @@ namespace CommonRegister.Helpers
             {
                 try
                 {
-                    ManagementClass mc = new ManagementClass("Win32_OperatingSystem");
-                    ManagementObjectCollection mn = mc.GetInstances();
+                    ManagementClass osClass = new ManagementClass("Win32_OperatingSystem");
+                    ManagementObjectCollection osInstances = osClass.GetInstances();
                     string info = string.Empty;
 
-                    foreach (ManagementObject m in mn)
+                    foreach (ManagementObject os in osInstances)
                     {
                         // When WMI returns several instances, only the last caption is kept. If
                         // Caption is null, the text starts with just the bitness tag.
-                        info = m["Caption"]?.ToString();
+                        info = os["Caption"]?.ToString();
                     }
 
                     if (Environment.Is64BitOperatingSystem)
@@ -362,13 +362,13 @@ namespace CommonRegister.Helpers
 
             if (File.Exists(xmlPath))
             {
-                var tt = File.ReadAllLines(xmlPath, Encoding.UTF8);
+                var lines = File.ReadAllLines(xmlPath, Encoding.UTF8);
 
-                for (var i = 0; i < tt.Length; i++)
+                for (var i = 0; i < lines.Length; i++)
                 {
-                    var t = tt[i];
-                    int posB = t.LastIndexOf("<");
-                    int posE = t.LastIndexOf(">");
+                    var line = lines[i];
+                    int posB = line.LastIndexOf("<");
+                    int posE = line.LastIndexOf(">");
 
                     // Lines without both brackets, or with '>' before the last '<', are skipped.
                     if (posB == -1 || posE == -1 || posE <= posB)
@@ -376,7 +376,7 @@ namespace CommonRegister.Helpers
                         continue;
                     }
 
-                    var webSite = t.Substring(posB + 1, posE - posB - 1);
+                    var webSite = line.Substring(posB + 1, posE - posB - 1);
 
                     if (string.IsNullOrWhiteSpace(webSite))
                     {
@@ -709,8 +709,7 @@ namespace CommonRegister.Helpers
         public static AccountOrdersResponseData Orders(string token)
         {
             AccountOrdersResponseData res = null;
-            var userInfo = LogonViewModel?.ViewData?.UserInfo;
-            if (userInfo == null)
+            if (LogonViewModel?.ViewData?.UserInfo == null)
             {
                 return null;
             }
@@ -733,8 +732,7 @@ namespace CommonRegister.Helpers
         public static AccountPermissionsResponseData ProductsPermissions(string token)
         {
             AccountPermissionsResponseData res = null;
-            var userInfo = LogonViewModel?.ViewData?.UserInfo;
-            if (userInfo == null)
+            if (LogonViewModel?.ViewData?.UserInfo == null)
             {
                 return null;
             }

@@ -28,17 +28,17 @@ namespace CommonRegister.Helpers
             // statistics or notices.
             try
             {
-                ViewModels.RegisterViewModelBase.VMActionProcessStartedWithArg += FunStarted;
+                ViewModels.RegisterViewModelBase.VMActionProcessStartedWithArg += OnVMActionProcessStartedWithArg;
                 ViewModels.RegisterViewModelBase.VMActionProcessEnded += OnVMActionProcessEndedForGA;
                 ViewModels.RegisterViewModelBase.VMActionProcessEnded += OnVMActionProcessEndedForTipsAtUnloginSucces;
-                ViewModels.RegisterViewModelBase.VMActionResult += FunResult;
+                ViewModels.RegisterViewModelBase.VMActionResult += OnVMActionResult;
             }
             catch
             {
             }
         }
 
-        protected void FunStarted(Enums.EnumCommonRegisterOperateType type, Models.VMArg<object, bool> args, Models.ViewDataBase database)
+        protected void OnVMActionProcessStartedWithArg(Enums.EnumCommonRegisterOperateType type, Models.VMArg<object, bool> args, Models.ViewDataBase viewData)
         {
         }
 
@@ -97,12 +97,12 @@ namespace CommonRegister.Helpers
             // blacklist result go on to the notice.
             if (viewData.ResultType == Enums.EnumResultType.Normal) return;
 
-            bool issetval = false;
+            bool showNotice = false;
             if (operatetype == Enums.EnumCommonRegisterOperateType.GetPermissions)
             {
                 if (viewData.ResultType == Enums.EnumResultType.BlackList || viewData.ResultType == Enums.EnumResultType.AccountBlackList)
                 {
-                    issetval = true;
+                    showNotice = true;
                     // The user is cleared before the notice, so it stays cleared even when the
                     // notice is skipped because the sign-in view is open.
                     NewRegisterBuyHelper.LogonViewModel.ViewData.UserInfo = null;
@@ -114,10 +114,10 @@ namespace CommonRegister.Helpers
                 // sub-program, and only for a blocked account, as the notice says.
                 if (!ToolKitSupport.IsToolkitSubProgram && (viewData.ResultType == Enums.EnumResultType.BlackList || viewData.ResultType == Enums.EnumResultType.AccountBlackList))
                 {
-                    issetval = true;
+                    showNotice = true;
                 }
             }
-            if (issetval)
+            if (showNotice)
             {
                 // If the sign-in view is already open, no notice is shown; ResultValue is reset to
                 // 0 and the method returns.
@@ -126,10 +126,10 @@ namespace CommonRegister.Helpers
                     viewData.ResultValue = 0;
                     return;
                 }
-                Action funShowToolAction = new Action(() => {
-                    string businessname = "";
+                Action showNoticeAction = new Action(() => {
+                    string buyHtml = "";
                     string message = CommonRegister.HelpersInternal.ViewHelper.GetResource("Common_AccountBlackListMsg");
-                    CommonRegister.Views.ViewControls.MessageBoxView msgbox = new CommonRegister.Views.ViewControls.MessageBoxView(CommonRegister.HelpersInternal.ViewHelper.GetResource("ADMin_ErrorMsg"), message, businessname);
+                    CommonRegister.Views.ViewControls.MessageBoxView msgbox = new CommonRegister.Views.ViewControls.MessageBoxView(CommonRegister.HelpersInternal.ViewHelper.GetResource("ADMin_ErrorMsg"), message, buyHtml);
                     CommonRegister.HelpersInternal.DialogHelper.ShowSingtonDialog(msgbox, 422, "", null);
                     CommonUrlAction.OnGACollect("通用模块", "账户已锁定提示", "");
                     // The sign-in view is reopened only when the notice returns a true
@@ -149,12 +149,12 @@ namespace CommonRegister.Helpers
                     // Invoke blocks the raising thread until the user closes the notice, so the
                     // view model's handling continues only after the dialog and any reopened
                     // sign-in view finish.
-                    dispatcher.Invoke(funShowToolAction);
+                    dispatcher.Invoke(showNoticeAction);
                 }
             }
         }
 
-        protected void FunResult(Enums.EnumResultType type, Models.ViewDataBase database)
+        protected void OnVMActionResult(Enums.EnumResultType type, Models.ViewDataBase viewData)
         {
         }
         

@@ -122,7 +122,7 @@ namespace CommonRegister.Helpers
             stream = assemble.GetManifestResourceStream(string.Format("RegisterAndLog.Resource.lang.{0}.xml", GetCurrentLangugeFlag()));
             if (stream == null)
             {
-                stream = assemble.GetManifestResourceStream(string.Format("RegisterAndLog.Resource.lang.en.xml"));//默认英文
+                stream = assemble.GetManifestResourceStream("RegisterAndLog.Resource.lang.en.xml");//默认英文
                 if (stream == null)
                 {
                     return;
@@ -211,9 +211,9 @@ namespace CommonRegister.Helpers
                     // meaning. A failing entry is skipped and the rest still load.
                     if (item is DictionaryEntry)
                     {
-                        DictionaryEntry obj = (DictionaryEntry)item;
-                        string key = obj.Key.ToString();
-                        string value = obj.Value.ToString();
+                        DictionaryEntry entry = (DictionaryEntry)item;
+                        string key = entry.Key.ToString();
+                        string value = entry.Value.ToString();
                         if (Application.Current.Resources.Contains(key))
                             Application.Current.Resources[key] = value;
                         else
@@ -837,7 +837,7 @@ namespace CommonRegister.Helpers
             // non-null family. Otherwise the window keeps its own font.
             if (_fontFamily != null)
             {
-                ((Control)win).FontFamily = _fontFamily;
+                win.FontFamily = _fontFamily;
             }
         }
         #endregion

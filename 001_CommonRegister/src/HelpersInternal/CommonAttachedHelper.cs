@@ -299,7 +299,7 @@ namespace CommonRegister.HelpersInternal
         [AttachedPropertyBrowsableForType(typeof(FrameworkElement))]
         public static object GetDisableIcon(DependencyObject obj)
         {
-            return (object)obj.GetValue(DisableIconProperty);
+            return obj.GetValue(DisableIconProperty);
         }
 
         /// <summary>
@@ -337,7 +337,7 @@ namespace CommonRegister.HelpersInternal
         [AttachedPropertyBrowsableForType(typeof(FrameworkElement))]
         public static object GetThirdIcon(DependencyObject obj)
         {
-            return (object)obj.GetValue(ThirdIconProperty);
+            return obj.GetValue(ThirdIconProperty);
         }
 
         /// <summary>
@@ -375,7 +375,7 @@ namespace CommonRegister.HelpersInternal
         [AttachedPropertyBrowsableForType(typeof(FrameworkElement))]
         public static object GetPressIcon(DependencyObject obj)
         {
-            return (object)obj.GetValue(PressIconProperty);
+            return obj.GetValue(PressIconProperty);
         }
 
         /// <summary>
@@ -907,7 +907,7 @@ namespace CommonRegister.HelpersInternal
         [AttachedPropertyBrowsableForType(typeof(FrameworkElement))]
         public static object GetIcon2(DependencyObject obj)
         {
-            return (object)obj.GetValue(Icon2Property);
+            return obj.GetValue(Icon2Property);
         }
 
         /// <summary>
@@ -945,7 +945,7 @@ namespace CommonRegister.HelpersInternal
         [AttachedPropertyBrowsableForType(typeof(FrameworkElement))]
         public static object GetPressIcon2(DependencyObject obj)
         {
-            return (object)obj.GetValue(PressIcon2Property);
+            return obj.GetValue(PressIcon2Property);
         }
 
         /// <summary>
