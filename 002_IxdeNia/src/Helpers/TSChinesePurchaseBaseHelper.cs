@@ -128,10 +128,9 @@ namespace IxdeNia.Helpers
             winMessageForm.Owner = window;
             winMessageForm.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             CommonAttribute.SetCornerRadius(winMessageForm, TSResourceResetHelper.WinCornerRadius);
-            bool? result = winMessageForm.ShowDialog();
             // ShowDialog returns null or false when the window closes without a positive result,
             // so only an explicit true counts as acceptance.
-            return result == true;
+            return winMessageForm.ShowDialog() == true;
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -127,7 +127,7 @@ namespace IxdeNia.Helpers
             // The theme dictionary is merged before the language dictionaries. WPF searches merged
             // dictionaries from the last one added backwards, so a key defined in both resolves to
             // the language entry.
-            InitLanguageResource();
+            InitThemeResource();
 
             try
             {
@@ -179,17 +179,16 @@ namespace IxdeNia.Helpers
         }
 
         /// <summary>
-        /// 初始化语言资源文件
+        /// 初始化主题资源文件
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-        static void InitLanguageResource()
+        static void InitThemeResource()
         {
             // A failure here is logged and swallowed, so the language dictionaries are still
             // attempted afterwards.
             try
             {
-                Uri uri = null;
-                uri = new Uri($"/IxdeNia;component/Themes/Themes.xaml", UriKind.RelativeOrAbsolute);
+                Uri uri = new Uri("/IxdeNia;component/Themes/Themes.xaml", UriKind.RelativeOrAbsolute);
 
                 Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = uri });
 
@@ -247,24 +246,24 @@ namespace IxdeNia.Helpers
                 // Like all logging in this class, this is skipped silently while LogProt is null.
                 AidedBase.LogProt?.Info("开始加载样式Json文件");
 
-                // A missing or unreadable file, or one without these sections, leaves str or its
+                // A missing or unreadable file, or one without these sections, leaves styleResource or its
                 // parts null. The null-conditional reads below then pass null on instead of
                 // throwing.
-                var str = AidedBase.ReadJson<StyleResource>("Languages/StyleResource.json");
+                var styleResource = AidedBase.ReadJson<StyleResource>("Languages/StyleResource.json");
 
                 // Passed through even when null, so a file without a product name still resets the
                 // name that TSResourceResetHelper holds.
-                TSResourceResetHelper.SetProProductName(str?.Common?.product_name);
+                TSResourceResetHelper.SetProProductName(styleResource?.Common?.product_name);
                 // The same product name is also stored for BuyShowCountServer, so the dialog and
                 // that server report the same name.
-                BuyShowCountServer.ProducterNmae = str?.Common?.product_name;
+                BuyShowCountServer.ProducterNmae = styleResource?.Common?.product_name;
 
                 // Null when the EmbeddedPurchases section is absent, which clears any earlier
                 // value.
-                IxdeNia.Services.BuyShowCountServer.BuyCountuRL = str?.EmbeddedPurchases?.ShowBuyUrl;
+                IxdeNia.Services.BuyShowCountServer.BuyCountuRL = styleResource?.EmbeddedPurchases?.ShowBuyUrl;
 
                 //加载完常规样式资源文件后，判断是否存在用户自己设置的样式资文件
-                var dialogStyle = str?.EmbeddedPurchases;
+                var dialogStyle = styleResource?.EmbeddedPurchases;
                 // Without an EmbeddedPurchases section, none of the style overrides or sub-loaders
                 // run, and every resource keeps its theme default.
                 if (dialogStyle != null)

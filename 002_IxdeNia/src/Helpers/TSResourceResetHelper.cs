@@ -63,7 +63,7 @@ namespace IxdeNia.Helpers
         public static void SetWinBannerIoc(ImageSource banner)
         {
             // Passing null clears the icon.
-            WinBannerIoc = (ImageSource)banner;
+            WinBannerIoc = banner;
         }
         /// <summary>
         /// This is the font used when the host sets none, and SetWinFontFamily applies it to each
@@ -74,7 +74,7 @@ namespace IxdeNia.Helpers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetFontFamily(FontFamily family)
         {
-            WinFontFamily = (FontFamily)family;
+            WinFontFamily = family;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -84,7 +84,7 @@ namespace IxdeNia.Helpers
             // null.
             if (WinFontFamily != null)
             {
-                win.FontFamily = (FontFamily)WinFontFamily;
+                win.FontFamily = WinFontFamily;
             }
         }
         /// <summary>
@@ -94,23 +94,23 @@ namespace IxdeNia.Helpers
         internal static CornerRadius WinCornerRadius { get; private set; } = new CornerRadius(5d);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetWinCornerRadius(CornerRadius num)
+        internal static void SetWinCornerRadius(CornerRadius radius)
         {
-            WinCornerRadius = num;
+            WinCornerRadius = radius;
         }
         internal static CornerRadius TextboBoxCornerRadius { get; private set; } = new CornerRadius(5d);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetTextboBoxCornerRadius(CornerRadius num)
+        internal static void SetTextboBoxCornerRadius(CornerRadius radius)
         {
-            TextboBoxCornerRadius = num;
+            TextboBoxCornerRadius = radius;
         }
         internal static CornerRadius ButtonCornerRadius { get; private set; } = new CornerRadius(5d);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetButtonCornerRadius(CornerRadius num)
+        internal static void SetButtonCornerRadius(CornerRadius radius)
         {
-            ButtonCornerRadius = num;
+            ButtonCornerRadius = radius;
         }
 
         /// <summary>
@@ -120,9 +120,9 @@ namespace IxdeNia.Helpers
         internal static double TitleHeight { get; private set; } = 44.0;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetTitleHeight(double num)
+        internal static void SetTitleHeight(double height)
         {
-            TitleHeight = num;
+            TitleHeight = height;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -132,24 +132,24 @@ namespace IxdeNia.Helpers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetComboCheckedStye(string bo)
+        internal static void SetComboCheckedStye(string text)
         {
             bool value;
             // TryParse takes "true" or "false" in any letter case, with surrounding white space.
             // Anything else, including null or empty, leaves the previous flag unchanged and
             // raises no error.
-            if (bool.TryParse(bo, out value))
+            if (bool.TryParse(text, out value))
             {
                 AidedBase.ComboIsCheckedType = value;
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetIsAcceptTerms(string bo)
+        internal static void SetIsAcceptTerms(string text)
         {
             bool value;
             // This follows the same rule as SetComboCheckedStye: text that cannot be parsed keeps
             // the current AcceptTerms value.
-            if (bool.TryParse(bo, out value))
+            if (bool.TryParse(text, out value))
             {
                 AidedBase.AcceptTerms = value;
             }
@@ -161,23 +161,23 @@ namespace IxdeNia.Helpers
             // GetStrColor gives a Color value, while GetColorBrush gives a brush. Each key must
             // keep the type its consumers expect, so do not switch a setter from one helper to the
             // other without checking where the key is used.
-            System.Windows.Media.Color strColor = AidedBase.GetStrColor(color);
-            AidedBase.ResetResource("Accentcolor", strColor);
-            AidedBase.ResetResource("Accentcolorstart", strColor);
-            AidedBase.ResetResource("OderItemCheckcolorEnd", strColor);
-            AidedBase.ResetResource("OrderBorderCheckBackcolor", strColor);
+            System.Windows.Media.Color accentColor = AidedBase.GetStrColor(color);
+            AidedBase.ResetResource("Accentcolor", accentColor);
+            AidedBase.ResetResource("Accentcolorstart", accentColor);
+            AidedBase.ResetResource("OderItemCheckcolorEnd", accentColor);
+            AidedBase.ResetResource("OrderBorderCheckBackcolor", accentColor);
             // The same base colour is reused here with a transparency prefix added, giving the
             // button a version of the accent that is almost opaque. Calling
             // SetOrderBorderBackColorOne later overwrites this key.
-            AidedBase.ResetResource("tsButtonBackcolor", AidedBase.ColorAddTransparency(strColor, "f0"));
+            AidedBase.ResetResource("tsButtonBackcolor", AidedBase.ColorAddTransparency(accentColor, "f0"));
             // This is a more transparent version of the same accent. It shares its key with
             // SetOrderBorderBackColorTwo, and whichever setter runs last decides the value.
-            AidedBase.ResetResource("OrderBorderBackcolorTwo", AidedBase.ColorAddTransparency(strColor, "30"));
-            AidedBase.ResetResource("OrderNewpriceTextcolor", strColor);
-            AidedBase.ResetResource("orderCheckedColor", strColor);
-            AidedBase.ResetResource("ComboSubmitBtnTextBackColorEnd", strColor);
-            AidedBase.ResetResource("MassageBackRightBtnColorStart", strColor);
-            AidedBase.ResetResource("MassageBackRightBtnColorEnd", strColor);
+            AidedBase.ResetResource("OrderBorderBackcolorTwo", AidedBase.ColorAddTransparency(accentColor, "30"));
+            AidedBase.ResetResource("OrderNewpriceTextcolor", accentColor);
+            AidedBase.ResetResource("orderCheckedColor", accentColor);
+            AidedBase.ResetResource("ComboSubmitBtnTextBackColorEnd", accentColor);
+            AidedBase.ResetResource("MassageBackRightBtnColorStart", accentColor);
+            AidedBase.ResetResource("MassageBackRightBtnColorEnd", accentColor);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

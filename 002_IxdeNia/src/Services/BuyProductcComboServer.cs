@@ -81,10 +81,10 @@ namespace IxdeNia.Services
                     {
                         _paramenter.Add("discount", discount);
                     }
-                    var isAdvertisement = IsAdvertisChannel();
-                    if (!String.IsNullOrEmpty(isAdvertisement))
+                    var advertisementChannel = ReadAdvertisementChannel();
+                    if (!String.IsNullOrEmpty(advertisementChannel))
                     {
-                        _paramenter.Add("advertisement", isAdvertisement);
+                        _paramenter.Add("advertisement", advertisementChannel);
                         _paramenter.Add("is_advertisement", "1");
                         _paramenter.Add("advertisement_type", "1");
                     }
@@ -124,12 +124,12 @@ namespace IxdeNia.Services
                 }
                 if (_isBuyComboSuccess)
                 {
-                    var sContent = AidedBase.ReadJsonObjectKey(data, "shopping_cart");
+                    var cartJson = AidedBase.ReadJsonObjectKey(data, "shopping_cart");
                     // On success with no cart content, _shoppingCart stays as the empty instance
                     // created at the start of this call.
-                    if (sContent != "")
+                    if (cartJson != "")
                     {
-                        _shoppingCart = JsonConvert.DeserializeObject<ShoppingCart>(sContent);
+                        _shoppingCart = JsonConvert.DeserializeObject<ShoppingCart>(cartJson);
                     }
                     else
                     {
@@ -154,9 +154,9 @@ namespace IxdeNia.Services
             }
         }
 
-        string IsAdvertisChannel()
+        string ReadAdvertisementChannel()
         {
-            string txts = "";
+            string channel = "";
             try
             {
                 string fullName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Settings\\AdvertismentChannle.ini");
@@ -174,20 +174,20 @@ namespace IxdeNia.Services
                     // the catch returns empty.
                     int start = contentText.LastIndexOf("[");
                     int end = contentText.LastIndexOf("]");
-                    txts = contentText.Substring(start + 1, end - start - 1).Trim();
+                    channel = contentText.Substring(start + 1, end - start - 1).Trim();
                 }
                 else
                 {
-                    txts = string.Empty;
+                    channel = string.Empty;
                 }
             }
             catch (Exception ex)
             {
                 if (AidedBase.LogProt != null)
-                    AidedBase.LogProt.Error($"IsAdvertisChannel Read form File Falied:", ex);
-                txts = string.Empty;
+                    AidedBase.LogProt.Error("ReadAdvertisementChannel Read form File Falied:", ex);
+                channel = string.Empty;
             }
-            return txts;
+            return channel;
         }
 
     }

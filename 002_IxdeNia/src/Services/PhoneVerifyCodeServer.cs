@@ -71,9 +71,9 @@ namespace IxdeNia.Services
                 // Dictionary.Add throws on a repeated key, so a second call on the same instance
                 // would land in the catch block with the fields still cleared.
                 this._paramenter.Add("phone", phone);
-                string address = AidedBase.GetHttpUrlStitchCommon(this.address);
-                string paramenter = AidedBase.GetHttpPatamenter(this._paramenter);
-                resultJson = http_helper.GetVerifyCode(address, paramenter);
+                string url = AidedBase.GetHttpUrlStitchCommon(this.address);
+                string query = AidedBase.GetHttpPatamenter(this._paramenter);
+                resultJson = http_helper.GetVerifyCode(url, query);
 
                 // The helper's "-4002" answer is a plan-limit signal rather than JSON, so it is
                 // handled before any parsing.
@@ -139,7 +139,7 @@ namespace IxdeNia.Services
                 var logger = AidedBase.LogProt;
                 if (logger != null)
                 {
-                    logger.Error($"初始化短信服务异常：", ex);
+                    logger.Error("初始化短信服务异常：", ex);
                 }
 
               

@@ -76,17 +76,17 @@ namespace IxdeNia.Services
                 // The dictionary is new in the constructor and this method runs once, so these
                 // keys cannot be added twice.
                 this._paramenter.Add("pid", minPid.ToString());
-                this._paramenter.Add("issencondquery", 1.ToString());
+                this._paramenter.Add("issencondquery", "1");
 
                 IxdeNia.Helpers.Context.HttpHelperBase http_helper = new HttpHelperBase();
                 string httpUrl = AidedBase.GetHttpUrlStitch(this.address);
-                string httpContent = AidedBase.GetHttpPatamenter(this._paramenter);
-                string resultJson = http_helper.GetProduct(httpUrl, httpContent);
-                // An empty answer is retried exactly once with the same URL and body; a second
+                string query = AidedBase.GetHttpPatamenter(this._paramenter);
+                string resultJson = http_helper.GetProduct(httpUrl, query);
+                // An empty answer is retried exactly once with the same URL and query; a second
                 // empty answer leaves the list empty.
                 if (string.IsNullOrEmpty(resultJson))
                 {
-                    resultJson = http_helper.GetProduct(httpUrl, httpContent);
+                    resultJson = http_helper.GetProduct(httpUrl, query);
                 }
                 if (!string.IsNullOrEmpty(resultJson))
                 {
@@ -109,7 +109,7 @@ namespace IxdeNia.Services
                 var logger = AidedBase.LogProt;
                 if (logger != null)
                 {
-                    logger.Error($"全屏首页服务异常：", ex);
+                    logger.Error("全屏首页服务异常：", ex);
                 }
 
             }

@@ -75,7 +75,7 @@ namespace IxdeNia.Helpers.Context
         {
             try
             {
-                var rd = (ResourceDictionary)Application.Current.Resources;
+                var rd = Application.Current.Resources;
                 // BeginInit and EndInit bracket the swap so the dictionary treats the remove and
                 // the add as one update. EndInit is skipped if an exception occurs in between.
                 rd.BeginInit();
@@ -148,26 +148,26 @@ namespace IxdeNia.Helpers.Context
         /// </summary>
         internal static string GetHttpPatamenter(Dictionary<string, string> pairs)
         {
-            string pas = "";
+            string query = "";
             if (pairs.Count > 0)
             {
-                bool onece = true;
+                bool isFirst = true;
                 foreach (KeyValuePair<string, string> keyValue in pairs)
                 {
-                    if (onece)
+                    if (isFirst)
                     {
                         // Keys and values are joined without URL encoding. Pair order follows the
                         // dictionary's enumeration, and an empty dictionary gives "" with no "?".
-                        pas = "?" + keyValue.Key + "=" + keyValue.Value;
+                        query = "?" + keyValue.Key + "=" + keyValue.Value;
                     }
                     else
                     {
-                        pas = pas + "&" + keyValue.Key + "=" + keyValue.Value;
+                        query = query + "&" + keyValue.Key + "=" + keyValue.Value;
                     }
-                    onece = false;
+                    isFirst = false;
                 }
             }
-            return pas;
+            return query;
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace IxdeNia.Helpers.Context
         public static string ReadJsonObjectKey(string json, string key)
         {
             string value;
-            if (string.IsNullOrEmpty(json)) { return ""; };
+            if (string.IsNullOrEmpty(json)) { return ""; }
             value = string.Empty;
             try
             {
@@ -258,7 +258,7 @@ namespace IxdeNia.Helpers.Context
                 cores.Cast<ManagementObject>().Select(mo => mo.GetPropertyValue("NumberOfCores")).FirstOrDefault();
                 // The result is only the bitness label, "x64" or "x86"; on failure it falls back
                 // to "x32", which neither branch here produces.
-                info = ((Environment.Is64BitOperatingSystem == true) ? "x64" : "x86");
+                info = (Environment.Is64BitOperatingSystem ? "x64" : "x86");
             }
             catch
             {
@@ -293,7 +293,7 @@ namespace IxdeNia.Helpers.Context
         /// <param name="value">透明度</param>
         public static System.Windows.Media.Color ColorAddTransparency(System.Windows.Media.Color color, string value)
         {
-            var cc = color;
+            var result = color;
             try
             {
                 string code = "";
@@ -315,13 +315,13 @@ namespace IxdeNia.Helpers.Context
                 {
                     // The value must be two hex digits. Anything else fails to parse, and the
                     // empty catch returns the original colour.
-                    cc = (System.Windows.Media.Color)(ColorConverter.ConvertFromString(code));
+                    result = (System.Windows.Media.Color)(ColorConverter.ConvertFromString(code));
                 }
             }
             catch
             {
             }
-            return cc;
+            return result;
         }
     }
 }

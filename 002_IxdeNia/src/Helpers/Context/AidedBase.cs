@@ -175,12 +175,10 @@ namespace IxdeNia.Helpers.Context
                 // Keep the raw string and the split array in step. ComboGenius is only ever
                 // written here, so it always matches the last assigned value.
                 _httpComboGA = value;
-                List<string> data = new List<string>();
                 // Splits on '/' with empty parts kept. For example "3/1/True/Discount Code" gives
                 // four entries: position, recommend flag, renewal flag and code type. The value
                 // must not be null, since Split is called on it directly.
-                data = value.Split('/').ToList();
-                _comboGenius = data.ToArray();
+                _comboGenius = value.Split('/');
             }
         }
 

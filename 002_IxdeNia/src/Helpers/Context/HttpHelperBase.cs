@@ -38,7 +38,7 @@ namespace IxdeNia.Helpers.Context
         /// </summary>
         public string GetVerifyCode(string url, string parameters = "")
         {
-            bool success = false;
+            bool completedInTime = false;
             string result = "";
             try
             {
@@ -53,22 +53,22 @@ namespace IxdeNia.Helpers.Context
 
                     using (var req = new HttpRequestMessage(HttpMethod.Get, url))
                     {
-                        var cts = client.SendAsync(req, HttpCompletionOption.ResponseContentRead);
+                        var sendTask = client.SendAsync(req, HttpCompletionOption.ResponseContentRead);
                         // Waits at most 15000 ms (15 s). On timeout the send is not cancelled
                         // here; leaving the using blocks disposes the request and client while the
                         // send may still be pending.
-                        success = cts.Wait(15000);
+                        completedInTime = sendTask.Wait(15000);
 
-                        if (!success)
+                        if (!completedInTime)
                         {
                             AidedBase.LogProt?.Info("GetVerifyCode timeout.");
 
                             result = "";
                         }
 
-                        else if (cts.Result.IsSuccessStatusCode)
+                        else if (sendTask.Result.IsSuccessStatusCode)
                         {
-                            Task<string> streamTask = cts.Result.Content.ReadAsStringAsync();
+                            Task<string> streamTask = sendTask.Result.Content.ReadAsStringAsync();
 
                             // Because ResponseContentRead was used, the body is already buffered
                             // and .Result only blocks briefly.
@@ -88,27 +88,11 @@ namespace IxdeNia.Helpers.Context
                 // Error level with the exception attached.
                 if (ex.HResult == -2146233088)
                 {
-                    if (AidedBase.LogProt == null)
-                    {
-
-                    }
-
-                    else
-                    {
-                        AidedBase.LogProt.Info(string.Format("GetVerifyCode failed, message is {0}, HResult is {1}.", ex.Message, ex.HResult));
-                    }
+                    AidedBase.LogProt?.Info(string.Format("GetVerifyCode failed, message is {0}, HResult is {1}.", ex.Message, ex.HResult));
                 }
                 else
                 {
-                    if (AidedBase.LogProt == null)
-                    {
-
-                    }
-
-                    else
-                    {
-                        AidedBase.LogProt.Error(string.Format("GetVerifyCode failed, message is {0}, HResult is {1}.", ex.Message, ex.HResult), ex);
-                    }
+                    AidedBase.LogProt?.Error(string.Format("GetVerifyCode failed, message is {0}, HResult is {1}.", ex.Message, ex.HResult), ex);
                 }
 
                 // Every exception path reports its HResult to analytics, whatever log level was
@@ -143,62 +127,46 @@ namespace IxdeNia.Helpers.Context
 
                     using (var req = new HttpRequestMessage(HttpMethod.Get, url))
                     {
-                        var res = client.SendAsync(req, HttpCompletionOption.ResponseContentRead);
-                        res.Wait();
+                        var sendTask = client.SendAsync(req, HttpCompletionOption.ResponseContentRead);
+                        sendTask.Wait();
 
                         // A 429 response with Retry-After blocks the calling thread for the given
                         // delay and then returns empty without retrying. A 429 without the header
                         // falls through to the status check and also returns empty.
-                        if ((int)res.Result.StatusCode == 429)
+                        if ((int)sendTask.Result.StatusCode == 429)
                         {
                             if (AidedBase.LogProt != null)
                             {
                                 AidedBase.LogProt.Info("访问过于频繁, HttpStatus = {0}", 429);
                             }
 
-                            if (res.Result.Headers.Contains("Retry-After"))
+                            if (sendTask.Result.Headers.Contains("Retry-After"))
                             {
                                 // Only the seconds form parses, for example "Retry-After: 30"
                                 // gives a sleep of 30000 ms. A date-form value makes int.Parse
                                 // throw, and the outer catch returns empty.
-                                int seconds = int.Parse(res.Result.Headers.RetryAfter.ToString());
+                                int seconds = int.Parse(sendTask.Result.Headers.RetryAfter.ToString());
                                 try
                                 {
                                     System.Threading.Thread.Sleep(seconds * 1000);
                                 }
                                 catch
                                 {
-                                    if (AidedBase.LogProt == null)
-                                    {
-
-                                    }
-
-                                    else
-                                    {
-                                        AidedBase.LogProt.Info(string.Format("等待 {0} 秒后重试发送请求...", seconds));
-                                    }
+                                    AidedBase.LogProt?.Info(string.Format("等待 {0} 秒后重试发送请求...", seconds));
                                 }
 
-                                if (AidedBase.LogProt == null)
-                                {
-
-                                }
-
-                                else
-                                {
-                                    AidedBase.LogProt.Info(string.Format("指定需等待 {0} 秒.", seconds));
-                                }
+                                AidedBase.LogProt?.Info(string.Format("指定需等待 {0} 秒.", seconds));
 
                                 // The caller must issue any retry itself after this wait.
                                 return string.Empty;
                             }
                         }
 
-                        if (res.Result.IsSuccessStatusCode)
+                        if (sendTask.Result.IsSuccessStatusCode)
                         {
                             // The body is already buffered, so .Result does not wait on the
                             // network.
-                            return res.Result.Content.ReadAsStringAsync()?.Result;
+                            return sendTask.Result.Content.ReadAsStringAsync()?.Result;
                         }
                         else
                         {
@@ -211,15 +179,7 @@ namespace IxdeNia.Helpers.Context
             {
                 if (ex.HResult == -2146233088)
                 {
-                    if (AidedBase.LogProt == null)
-                    {
-
-                    }
-
-                    else
-                    {
-                        AidedBase.LogProt.Info(string.Format("发送请求失败, message is {0}, HResult is {1}.", ex.Message, ex.HResult));
-                    }
+                    AidedBase.LogProt?.Info(string.Format("发送请求失败, message is {0}, HResult is {1}.", ex.Message, ex.HResult));
 
                 }
 
@@ -255,18 +215,18 @@ namespace IxdeNia.Helpers.Context
 
                     using (System.Net.Http.HttpRequestMessage req = new System.Net.Http.HttpRequestMessage(HttpMethod.Get, url))
                     {
-                        var cts = client.SendAsync(req, HttpCompletionOption.ResponseContentRead);
-                        bool issuccess = cts.Wait(15000);
-                        if (!issuccess)
+                        var sendTask = client.SendAsync(req, HttpCompletionOption.ResponseContentRead);
+                        bool completedInTime = sendTask.Wait(15000);
+                        if (!completedInTime)
                         {
                             AidedBase.LogProt?.Info("GetBuyInformation timeout.");
 
                             result = "";
                         }
 
-                        else if (cts.Result.IsSuccessStatusCode)
+                        else if (sendTask.Result.IsSuccessStatusCode)
                         {
-                            Task<string> streamTask = cts.Result.Content.ReadAsStringAsync();
+                            Task<string> streamTask = sendTask.Result.Content.ReadAsStringAsync();
 
                             result = (streamTask != null ? streamTask.Result : null);
                         }
@@ -318,14 +278,14 @@ namespace IxdeNia.Helpers.Context
 
                     using (System.Net.Http.HttpRequestMessage req = new System.Net.Http.HttpRequestMessage(HttpMethod.Get, url))
                     {
-                        var cts = client.SendAsync(req, HttpCompletionOption.ResponseContentRead);
+                        var sendTask = client.SendAsync(req, HttpCompletionOption.ResponseContentRead);
 
                         // The unlimited wait is bounded by the 15 s client Timeout set above.
-                        cts.Wait();
+                        sendTask.Wait();
 
-                        if (cts.Result.IsSuccessStatusCode)
+                        if (sendTask.Result.IsSuccessStatusCode)
                         {
-                            Task<string> streamTask = cts.Result.Content.ReadAsStringAsync();
+                            Task<string> streamTask = sendTask.Result.Content.ReadAsStringAsync();
 
                             return (streamTask != null ? streamTask.Result : null);
                         }
@@ -345,15 +305,7 @@ namespace IxdeNia.Helpers.Context
                 }
                 else if (ex.HResult == -2146233040)
                 {
-                    if (AidedBase.LogProt == null)
-                    {
-
-                    }
-
-                    else
-                    {
-                        AidedBase.LogProt.Info(string.Format("GetPayYesOrderDetail timeout, Message:{0}, HResult is {1}", ex.Message, ex.HResult));
-                    }
+                    AidedBase.LogProt?.Info(string.Format("GetPayYesOrderDetail timeout, Message:{0}, HResult is {1}", ex.Message, ex.HResult));
                 }
                 else
                 {
