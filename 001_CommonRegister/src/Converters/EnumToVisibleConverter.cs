@@ -15,7 +15,6 @@ namespace CommonRegister.Converters
             { 
                 return Visibility.Collapsed;
             }
-            state = RegisterState.None;
             // Enum.TryParse also accepts numeric strings, so "2" parses even if no member has that
             // value.
             if (!Enum.TryParse<RegisterState>(value.ToString(), out state))

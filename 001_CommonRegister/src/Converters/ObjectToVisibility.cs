@@ -65,21 +65,21 @@ namespace CommonRegister.Converters
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static bool IsEmpty(object a)
+		internal static bool IsEmpty(object text)
 		{
-			return string.IsNullOrEmpty((string)a);
+			return string.IsNullOrEmpty((string)text);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object SplitText(object a, object b)
+		internal static object SplitText(object text, object separators)
 		{
-			return ((string)a).Split((char[])b);
+			return ((string)text).Split((char[])separators);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static bool EqualsText(object a, object b, StringComparison c)
+		internal static bool EqualsText(object text, object other, StringComparison comparison)
 		{
-			return ((string)a).Equals((string)b, c);
+			return ((string)text).Equals((string)other, comparison);
 		}
 	}
 }

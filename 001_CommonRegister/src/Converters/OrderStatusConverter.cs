@@ -54,9 +54,9 @@ namespace CommonRegister.Converters
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object GetResource(object a)
+		internal static object GetResource(object key)
 		{
-			return ViewHelper.GetResource((string)a);
+			return ViewHelper.GetResource((string)key);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -105,39 +105,39 @@ namespace CommonRegister.Converters
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static bool AreEqual(object a, object b)
+		internal static bool AreEqual(object first, object second)
 		{
-			return (string)a == (string)b;
+			return (string)first == (string)second;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static int GetUsedDevices(object a)
+		internal static int GetUsedDevices(object authData)
 		{
-			return ((LogonAuthData)a).used_devices;
+			return ((LogonAuthData)authData).used_devices;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object GetResource(object a)
+		internal static object GetResource(object key)
 		{
-			return ViewHelper.GetResource((string)a);
+			return ViewHelper.GetResource((string)key);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object FormatTwo(object a, object b, object c)
+		internal static object FormatTwo(object format, object arg0, object arg1)
 		{
-			return string.Format((string)a, b, c);
+			return string.Format((string)format, arg0, arg1);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object ConcatThree(object a, object b, object c)
+		internal static object ConcatThree(object first, object second, object third)
 		{
-			return string.Concat((string)a, (string)b, (string)c);
+			return string.Concat((string)first, (string)second, (string)third);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object FormatOne(object a, object b)
+		internal static object FormatOne(object format, object arg0)
 		{
-			return string.Format((string)a, b);
+			return string.Format((string)format, arg0);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -51,7 +51,7 @@ namespace CommonRegister.Converters
 			{
 				return email;
 			}
-			double ellipsisWidth = GetTextWidth(new FormattedText(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(25126), CultureInfo.InvariantCulture, FlowDirection.LeftToRight, new Typeface(fontFamily.ToString()), fontSize, (Brush)Brushes.Black));
+			double ellipsisWidth = GetTextWidth(new FormattedText(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(25126), CultureInfo.InvariantCulture, FlowDirection.LeftToRight, new Typeface(fontFamily.ToString()), fontSize, Brushes.Black));
 			// Counting starts at Length-2, so at least two characters are always dropped. The
 			// longest prefix that fits with the ellipsis wins. Example: max 200, suffix 40,
 			// padding 10 and ellipsis 12 leave at most 138 for the prefix.
@@ -59,8 +59,7 @@ namespace CommonRegister.Converters
 			{
 				if (GetTextWidth(new FormattedText(email.Substring(0, length), CultureInfo.InvariantCulture, FlowDirection.LeftToRight, new Typeface(fontFamily.ToString()), fontSize, (Brush)GetBlackBrush())) + ellipsisWidth + suffixWidth + padding <= maxWidth)
 				{
-					email = (string)ConcatText(email.Substring(0, length), GetText(25126));
-					return email;
+					return (string)ConcatText(email.Substring(0, length), GetText(25126));
 				}
 			}
 			// If not even the empty prefix fits, the full email comes back untruncated. The same
@@ -82,9 +81,9 @@ namespace CommonRegister.Converters
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static bool IsInfinite(double a)
+		internal static bool IsInfinite(double value)
 		{
-			return double.IsInfinity(a);
+			return double.IsInfinity(value);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -94,9 +93,9 @@ namespace CommonRegister.Converters
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static double GetTextWidth(object a)
+		internal static double GetTextWidth(object formattedText)
 		{
-			return ((FormattedText)a).WidthIncludingTrailingWhitespace;
+			return ((FormattedText)formattedText).WidthIncludingTrailingWhitespace;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -112,9 +111,9 @@ namespace CommonRegister.Converters
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static object ConcatText(object a, object b)
+		internal static object ConcatText(object first, object second)
 		{
-			return string.Concat((string)a, (string)b);
+			return string.Concat((string)first, (string)second);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -18,10 +18,10 @@ namespace CommonRegister.Models
         /// Set this while orders are being fetched, so the view can show progress until OrdersData
         /// arrives.
         /// </summary>
-        public bool IsGettingOrders { get { return _isGettingOrders; } set { _isGettingOrders = value;RaisePropertyChanged("IsGettingOrders"); ; } }
+        public bool IsGettingOrders { get { return _isGettingOrders; } set { _isGettingOrders = value;RaisePropertyChanged("IsGettingOrders"); } }
 
 
         bool _isGettingPermission = false;
-        public bool IsGettingPermission { get { return _isGettingPermission; } set { _isGettingPermission = value; RaisePropertyChanged("IsGettingPermission"); ; } }
+        public bool IsGettingPermission { get { return _isGettingPermission; } set { _isGettingPermission = value; RaisePropertyChanged("IsGettingPermission"); } }
     }
 }

@@ -11,15 +11,15 @@ namespace CommonRegister.Models
     /// </summary>
     class LogonViewData : ViewDataBase
     {
-        LogonResponseData _data;
-        public LogonResponseData UserInfo { get { return _data; } set { _data = value; RaisePropertyChanged("UserInfo"); RaisePropertyChanged("IsRegisted"); } }
+        LogonResponseData _userInfo;
+        public LogonResponseData UserInfo { get { return _userInfo; } set { _userInfo = value; RaisePropertyChanged("UserInfo"); RaisePropertyChanged("IsRegisted"); } }
 
         string _account = null;
         public string Account { get { return _account; } set { _account = value; RaisePropertyChanged("Account"); } }
 
 
         string _ExpireTime = null;
-        public string ExpireTime { get { return _ExpireTime; } set { _ExpireTime = value; RaisePropertyChanged("ExpireTime"); ; } }
+        public string ExpireTime { get { return _ExpireTime; } set { _ExpireTime = value; RaisePropertyChanged("ExpireTime"); } }
 
         string _UsedPCInfo = null;
         /// <summary>
@@ -40,7 +40,7 @@ namespace CommonRegister.Models
         {
             get
             {
-                Brush b = new SolidColorBrush(Colors.Black);
+                Brush defaultBrush = new SolidColorBrush(Colors.Black);
                 try
                 {
                     if (UserInfo.auth.total_pcs == -1)
@@ -53,7 +53,7 @@ namespace CommonRegister.Models
                 {
                     return new SolidColorBrush(Colors.Black);
                 }
-                return b;
+                return defaultBrush;
             }
         }
 
@@ -65,7 +65,7 @@ namespace CommonRegister.Models
         {
             get
             {
-                Brush b = new SolidColorBrush(Colors.Black);
+                Brush defaultBrush = new SolidColorBrush(Colors.Black);
                 try
                 {
                     if (UserInfo.auth.total_devices == -1)
@@ -78,7 +78,7 @@ namespace CommonRegister.Models
                 {
                     return new SolidColorBrush(Colors.Black);
                 }
-                return b;
+                return defaultBrush;
             }
         }
 

@@ -34,6 +34,6 @@ namespace CommonRegister.Models
         /// Percentage done, for example 3 of 12 gives 25. When TotalCount is 0, the floating-point
         /// division gives NaN (0/0) or Infinity and never throws.
         /// </summary>
-        public double Percent { get => (double)SucceedOrDoneCount / (double)TotalCount*100; }
+        public double Percent { get => (double)SucceedOrDoneCount / TotalCount * 100; }
     }
 }

@@ -41,24 +41,24 @@ namespace CommonRegister.ViewModels
         /// 操作开始时的触发事件
         /// <remarks>当订阅方将ReturnObj置为false时，操作不再继续</remarks>
         /// </summary>
-        /// <param name="obj">操作</param>
+        /// <param name="operateType">操作</param>
         /// <param name="arg">操作外部传入的参数</param>
         /// <returns></returns>
-        protected int OnVMProcessStarted(EnumCommonRegisterOperateType obj, object arg = null)
+        protected int OnVMProcessStarted(EnumCommonRegisterOperateType operateType, object arg = null)
         {
             // Record the operation before notifying, so listeners can read CurrentOperate from
             // ViewData.
-            ViewData.CurrentOperate = obj;
+            ViewData.CurrentOperate = operateType;
             // Defaults to true: with no listener, or a listener that leaves ReturnObj alone, the
             // operation goes ahead.
-            var s = new VMArg<object, bool>(arg) { ReturnObj = true };
-            LogHelper.WriteLog(string.Format("视图模块操作事件为空，操作《{0}》，VM《{1}》", obj, GetType()));
+            var startArg = new VMArg<object, bool>(arg) { ReturnObj = true };
+            LogHelper.WriteLog(string.Format("视图模块操作事件为空，操作《{0}》，VM《{1}》", operateType, GetType()));
             if (VMActionProcessStartedWithArg != null)
             {
-                VMActionProcessStartedWithArg(obj, s, ViewData);
+                VMActionProcessStartedWithArg(operateType, startArg, ViewData);
             }
 
-            if (!s.ReturnObj)
+            if (!startArg.ReturnObj)
             {
                 // Non-zero means the operation is skipped; SyncRunWithEvents does not call func
                 // and passes this code to the completion event.
@@ -71,15 +71,15 @@ namespace CommonRegister.ViewModels
         /// <summary>
         /// 操作完成时的触发事件
         /// </summary>
-        /// <param name="obj">操作</param>
+        /// <param name="operateType">操作</param>
         /// <param name="res">结果数值</param>
-        protected void OnVMProcessComplete(EnumCommonRegisterOperateType obj, int res)
+        protected void OnVMProcessComplete(EnumCommonRegisterOperateType operateType, int res)
         {
             ViewData.ResultValue = res;
-            LogHelper.WriteLog(string.Format("视图模块操作已完成，操作《{0}》，结果值《{1}》，结果类型《{2}》，VM《{3}》", obj, res, ViewData.ResultType, GetType()));
+            LogHelper.WriteLog(string.Format("视图模块操作已完成，操作《{0}》，结果值《{1}》，结果类型《{2}》，VM《{3}》", operateType, res, ViewData.ResultType, GetType()));
             if (VMActionProcessEnded != null)
             {
-                VMActionProcessEnded(obj, ViewData);
+                VMActionProcessEnded(operateType, ViewData);
             }
         }
 

@@ -39,8 +39,7 @@ namespace CommonRegister.Views
         {
             // The border grid is looked up again on each resize so the corner clip follows the new
             // size.
-            var bd = GetChildElement<Grid>(this, "PART_DialogBorder");
-            ClipCornerRadius(bd);
+            ClipCornerRadius(GetChildElement<Grid>(this, "PART_DialogBorder"));
         }
     }
 }

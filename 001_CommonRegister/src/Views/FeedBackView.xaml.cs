@@ -31,12 +31,12 @@ namespace CommonRegister.Views
         string imgNameFilePath2;
         public ScrollViewer ScrollViewer { get; set; }
 
-        public FeedBackView(CultureInfo culture, int getPid, string info)
+        public FeedBackView(CultureInfo culture, int pid, string info)
         {
             InitializeComponent();
 
             _language = culture;
-            _pid = getPid;
+            _pid = pid;
             _info = info;
             imgNameFileList = new ArrayList();
 
@@ -78,13 +78,13 @@ namespace CommonRegister.Views
         /// </summary>
         private void Btn_Submit_Click(object sender, RoutedEventArgs e)
         {
-            Brush bh = (Brush)new BrushConverter().ConvertFromString("#DC143C");
+            Brush errorBrush = (Brush)new BrushConverter().ConvertFromString("#DC143C");
 
-            if (!IsEmail(emailTbox.Text) || string.IsNullOrEmpty(feedBackContentTxt2.Text))
+            if (!IsEmail(emailTbox.Text) || string.IsNullOrEmpty(descriptionTxt.Text))
             {
                 if (!IsEmail(emailTbox.Text))
                 {
-                    emailTbox.BorderBrush = bh;
+                    emailTbox.BorderBrush = errorBrush;
                     emailTbox.Text = "";
                     enterEmailErrorTxt.Visibility = Visibility.Visible;
                 }
@@ -94,30 +94,30 @@ namespace CommonRegister.Views
                     enterEmailErrorTxt.Visibility = Visibility.Hidden;
                 }
 
-                if (string.IsNullOrEmpty(feedBackContentTxt2.Text))
+                if (string.IsNullOrEmpty(descriptionTxt.Text))
                 {
-                    feedBackContentTxt2.BorderBrush = bh;
+                    descriptionTxt.BorderBrush = errorBrush;
                 }
                 else
                 {
-                    feedBackContentTxt2.BorderBrush = Brushes.Transparent;
+                    descriptionTxt.BorderBrush = Brushes.Transparent;
                 }
                 return;
             }
 
             enterEmailErrorTxt.Visibility = Visibility.Hidden;
             emailTbox.BorderBrush = Brushes.Transparent;
-            feedBackContentTxt2.BorderBrush = Brushes.Transparent;
+            descriptionTxt.BorderBrush = Brushes.Transparent;
 
-            bool isresult = false;
+            bool isSent = false;
             // Sends the raw text. IsEmail trims only its own copy, so surrounding spaces are still
             // sent.
-            string _emailText = emailTbox.Text;
+            string emailText = emailTbox.Text;
             
-            string _contentext="";
+            string contentText="";
 
-                _contentext = "环境："+feedBackContentTxt1.Text
-                    +"\n问题描述："+feedBackContentTxt2.Text
+                contentText = "环境："+environmentTxt.Text
+                    +"\n问题描述："+descriptionTxt.Text
                     + "\nPID：" + _info;
 
             btn_Submit.IsEnabled = false;
@@ -133,7 +133,7 @@ namespace CommonRegister.Views
 
             // Read here on the UI thread, because WPF controls cannot be touched from inside the
             // background task.
-            bool ischeckLog = logsCheckBox.IsChecked.Value;
+            bool isLogChecked = logsCheckBox.IsChecked.Value;
 
             // The mail is sent on a worker thread. ShowDialog at the end of this handler keeps the
             // UI blocked behind the dialog, and the finally block posts the result back to that
@@ -141,7 +141,7 @@ namespace CommonRegister.Views
             Task.Factory.StartNew(() =>
             {
                 System.Threading.Thread.Sleep(100);
-                isresult = false;
+                isSent = false;
                 try
                 {
                     string logName = null;
@@ -156,7 +156,7 @@ namespace CommonRegister.Views
                         Directory.Delete(path, true);
                     }
 
-                    if (ischeckLog)//压缩日志文件
+                    if (isLogChecked)//压缩日志文件
                     {
                         new DirectoryInfo(logpath).CreateSubdirectory("FeedBackLog");
                         // Copies the existing log archive (.zip; CopyFile filters by extension)
@@ -206,7 +206,7 @@ namespace CommonRegister.Views
                     
                     // logName stays null when neither logs nor images were chosen, and the mail is
                     // then sent without an attachment.
-                    isresult = DllWrapper.FeedBack.FeedBack.SendMail(_pid, _emailText, _contentext, logName);
+                    isSent = DllWrapper.FeedBack.FeedBack.SendMail(_pid, emailText, contentText, logName);
                 }
                 catch (Exception ex)
                 {
@@ -220,7 +220,7 @@ namespace CommonRegister.Views
                     {
                         try
                         {
-                            if (isresult)
+                            if (isSent)
                             {
                                 this.Hide();
                                 dialogMessageBox.FeedBackMessageBox(CommonRegister.HelpersInternal.FeedBackState.SendSuccess);
@@ -259,10 +259,10 @@ namespace CommonRegister.Views
             try
             {
                 string[] filenames = Directory.GetFiles(filesPath);  //选中文件夹下的所有文件（不包括子文件）
-                using (ZipOutputStream s = new ZipOutputStream(File.Create(target)))
+                using (ZipOutputStream zipStream = new ZipOutputStream(File.Create(target)))
                 {
                     // 9 is SharpZipLib's highest compression level.
-                    s.SetLevel(9); // 设置压缩级别9
+                    zipStream.SetLevel(9); // 设置压缩级别9
 
                     byte[] buffer = new byte[1024 * 50];
 
@@ -274,7 +274,7 @@ namespace CommonRegister.Views
 
                         entry.DateTime = DateTime.Now;
 
-                        s.PutNextEntry(entry);
+                        zipStream.PutNextEntry(entry);
 
                         using (FileStream fs = File.OpenRead(file))
                         {
@@ -288,7 +288,7 @@ namespace CommonRegister.Views
 
                                 sourceBytes = fs.Read(buffer, 0, buffer.Length);
 
-                                s.Write(buffer, 0, sourceBytes);
+                                zipStream.Write(buffer, 0, sourceBytes);
 
                             } while (sourceBytes > 0);
 
@@ -298,9 +298,9 @@ namespace CommonRegister.Views
 
                     // Finish writes the zip's central directory. Without it the archive cannot be
                     // opened.
-                    s.Finish();
+                    zipStream.Finish();
 
-                    s.Close();
+                    zipStream.Close();
 
                 }
 

@@ -38,8 +38,7 @@ namespace CommonRegister.Models.HttpJsons
                 // Seconds count from the Unix epoch, shifted to local time, e.g. 86400 gives the
                 // second of January 1970 local.
                 DateTime start = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-                DateTime result = start.AddSeconds(expire_time);
-                return result.ToString("yyyy年MM月dd日");
+                return start.AddSeconds(expire_time).ToString("yyyy年MM月dd日");
             }
         }
     }

@@ -116,7 +116,7 @@ namespace CommonRegister.Models.HttpJsons
             if (total_pcs != other.total_pcs || used_pcs != other.used_pcs) return false;
             if (devices != other.devices) return false;
             if (total_devices != other.total_devices || used_devices != other.used_devices) return false;
-            if (!(parent_pid == other.parent_pid)) return false;
+            if (parent_pid != other.parent_pid) return false;
             return kit_reg_code == other.kit_reg_code;
         }
 

@@ -33,7 +33,7 @@ namespace CommonRegister.ViewModels.NewRegister
                         var startStopwatch =
                             new Stopwatch();
                         startStopwatch.Start();
-                        var request =
+                        var result =
                             HttpClientHelper.GetInfo
                             <AccountPermissionsResponseData>(
                                 token,
@@ -66,7 +66,7 @@ namespace CommonRegister.ViewModels.NewRegister
                                       startStopwatch.ElapsedMilliseconds));
                         }
                         ViewData.IsGettingPermission = false;
-                        return request;
+                        return result;
                     },
                     null);
             }
@@ -88,7 +88,7 @@ namespace CommonRegister.ViewModels.NewRegister
                         var startStopwatch =
                             new Stopwatch();
                         startStopwatch.Start();
-                        var request =
+                        var result =
                             HttpClientHelper.GetInfo
                             <AccountOrdersResponseData>(
                                 token,
@@ -127,7 +127,7 @@ namespace CommonRegister.ViewModels.NewRegister
                         // Cleared only after any padding sleep, so the busy state covers the whole
                         // wait.
                         ViewData.IsGettingOrders = false;
-                        return request;
+                        return result;
                     },
                     null);
             }

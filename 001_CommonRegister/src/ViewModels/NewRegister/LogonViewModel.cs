@@ -425,14 +425,14 @@ namespace CommonRegister.ViewModels.NewRegister
 
             try
             {
-                var last3 = info.email;
-                if (string.IsNullOrWhiteSpace(last3))
+                var accountName = info.email;
+                if (string.IsNullOrWhiteSpace(accountName))
                 {
-                    last3 = info.phone;
+                    accountName = info.phone;
                 }
 
-                last3 = last3.Split('@')[0];
-                ViewData.Account = last3.Length >= 3 ? last3.Substring(0, 3) : last3;
+                accountName = accountName.Split('@')[0];
+                ViewData.Account = accountName.Length >= 3 ? accountName.Substring(0, 3) : accountName;
 
                 var auth = info.auth;
                 // A total of -1 means there is no device limit, and a fixed text is shown instead

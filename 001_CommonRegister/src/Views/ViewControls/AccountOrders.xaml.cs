@@ -88,14 +88,14 @@ namespace CommonRegister.Views.ViewControls
 
             if (orders != null && orders.Length != 0)
             {
-                ic.ItemsSource = orders;
+                orderList.ItemsSource = orders;
                 return;
             }
 
             // A successful reply with no orders clears the list but does not show the no-data
             // notice.
             LogHelper.WriteLog("没有收到订单数据");
-            ic.ItemsSource = null;
+            orderList.ItemsSource = null;
         }
     }
 }

@@ -28,7 +28,6 @@ namespace CommonRegister.Views.ViewControls
         void Refresh()
         {
             CommonUrlAction.OnGACollect("AccountPermissions", "Refresh", "");
-            AccountInfoViewModel vm = NewRegisterBuyHelper.AccountInfoViewModel;
             // With no signed-in user no request is sent, so no GetPermissions result follows this
             // refresh.
             if (NewRegisterBuyHelper.UserInfo != null)
@@ -64,18 +63,18 @@ namespace CommonRegister.Views.ViewControls
 
         void LoadData()
         {
-            ProductPermission[] data = (ProductPermission[])vm.ViewData.PermissionsData;
+            ProductPermission[] data = vm.ViewData.PermissionsData;
             // A null or empty array clears ItemsSource, so items from an earlier load never stay
             // on screen.
             if (data != null && data.Length != 0)
             {
                 ctlNoData.Visibility = Visibility.Collapsed;
-                ic.ItemsSource = data;
+                permissionList.ItemsSource = data;
                 return;
             }
             // Nothing loaded shows the no-data notice.
             ctlNoData.Visibility = Visibility.Visible;
-            ic.ItemsSource = null;
+            permissionList.ItemsSource = null;
         }
 
         private void Button_BuyAgain_Click(object sender, RoutedEventArgs e)

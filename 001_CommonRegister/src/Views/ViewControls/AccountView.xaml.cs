@@ -52,9 +52,7 @@ namespace CommonRegister.Views.ViewControls
         {
             NewRegisterBuyHelper.LogonViewModel.FormatInfos();
 
-            // The cast assumes UserInfo holds a LogonResponseData; any other type throws
-            // InvalidCastException here, before any request is made.
-            string access_token = ((LogonResponseData)NewRegisterBuyHelper.UserInfo).access_token;
+            string access_token = NewRegisterBuyHelper.UserInfo.access_token;
 
             //获取用户权益和订单信息
             CommonUrlAction.OnGACollect(CommonGAConstant.Account, CommonGAConstant.GetOrders, "");
@@ -63,13 +61,13 @@ namespace CommonRegister.Views.ViewControls
             // result comes back, so they fire even when the load fails.
             CommonUrlAction.OnGACollect(CommonGAConstant.Orders, CommonGAConstant.OrdersLoadSuccess, "");
 
-            var view = NewRegisterBuyHelper.AccountInfoViewModel;
+            var accountInfoViewModel = NewRegisterBuyHelper.AccountInfoViewModel;
             // Orders and permissions are both requested with the same token that was passed to
             // GetAuth.
-            view.GetAccountOrders(access_token);
+            accountInfoViewModel.GetAccountOrders(access_token);
             CommonUrlAction.OnGACollect(CommonGAConstant.Permissions, CommonGAConstant.PermissionsLoadSuccess, "");
 
-            view.GetAccountPermissions(access_token);
+            accountInfoViewModel.GetAccountPermissions(access_token);
         }
 
         /// <summary>

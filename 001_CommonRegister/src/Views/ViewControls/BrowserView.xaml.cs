@@ -56,9 +56,8 @@ namespace CommonRegister.Views.ViewControls
             {
                 if (!this._gaUploadFlag)
                 {
-                    var ts = DateTime.Now - this._beginLoad;
                     // Truncated to whole seconds: a 2.9 second load is reported as 2.
-                    int seconds = (int)ts.TotalSeconds;
+                    int seconds = (int)(DateTime.Now - this._beginLoad).TotalSeconds;
                     this._gaUploadFlag = true;
                     CommonUrlAction.OnGACollect(GAKeys.WebBrowserLoadTime, GAValues.Success, string.Format(GAFormatKeys.CusDimInt, seconds));
                 }
@@ -75,8 +74,7 @@ namespace CommonRegister.Views.ViewControls
             {
                 if (!this._gaUploadFlag)
                 {
-                    var ts = DateTime.Now - this._beginLoad;
-                    int seconds = (int)ts.TotalSeconds;
+                    int seconds = (int)(DateTime.Now - this._beginLoad).TotalSeconds;
                     this._gaUploadFlag = true;
                     CommonUrlAction.OnGACollect(GAKeys.WebBrowserLoadTime, GAValues.Fail, string.Format(GAFormatKeys.CusDimInt, seconds));
                 }

@@ -7,7 +7,7 @@ namespace CommonRegister.Views.ViewControls
     public partial class MessageBoxView : ViewControlBase
     {
         /// <summary>
-        /// buyHtml 不为空时是设备数超限：btn1 重新注册（false），btn2 显示购买文字（true）；否则只显示确定（true）
+        /// buyHtml 不为空时是设备数超限：btnReRegister 重新注册（false），btnConfirm 显示购买文字（true）；否则只显示确定（true）
         /// </summary>
         public MessageBoxView(string title, string content, string buyHtml)
         {
@@ -15,9 +15,9 @@ namespace CommonRegister.Views.ViewControls
             txtTitle.Text = title;
             txtmsg.Text = content;
             if (string.IsNullOrEmpty(buyHtml))
-                btn1.Visibility = Visibility.Collapsed;
+                btnReRegister.Visibility = Visibility.Collapsed;
             else
-                btn2.Content = buyHtml;
+                btnConfirm.Content = buyHtml;
         }
 
         /// <summary>
@@ -33,13 +33,13 @@ namespace CommonRegister.Views.ViewControls
 
         }
 
-        private void Btn1_Click(object sender, RoutedEventArgs e)
+        private void BtnReRegister_Click(object sender, RoutedEventArgs e)
         {
             // Set before closing so the result is in place when the host window closes.
             DialogResult = false;
             CloseParentWindow();
         }
-        private void Btn2_Click(object sender, RoutedEventArgs e)
+        private void BtnConfirm_Click(object sender, RoutedEventArgs e)
         {
             DialogResult = true;
             CloseParentWindow();

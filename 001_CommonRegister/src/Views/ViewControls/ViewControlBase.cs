@@ -301,17 +301,17 @@ namespace CommonRegister.Views.ViewControls
         ///     VM发出的操作结果
         /// </summary>
         /// <param name="resultType"></param>
-        /// <param name="arg2"></param>
-        private void VMResult(EnumResultType resultType, ViewDataBase arg2)
+        /// <param name="viewData"></param>
+        private void VMResult(EnumResultType resultType, ViewDataBase viewData)
         {
             Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action) delegate
             {
                 try
                 {
-                    // arg2 is dereferenced inside the try, so a null result data is logged as an
+                    // viewData is dereferenced inside the try, so a null result data is logged as an
                     // error rather than crashing the dispatcher.
-                    LogHelper.WriteLog("VMResult Show Message:" + arg2.CurrentOperate + " 操作结果: " + resultType + " 视图：" + GetType());
-                    OnViewShowResult(resultType, arg2);
+                    LogHelper.WriteLog("VMResult Show Message:" + viewData.CurrentOperate + " 操作结果: " + resultType + " 视图：" + GetType());
+                    OnViewShowResult(resultType, viewData);
                 }
                 catch (Exception ex)
                 {
